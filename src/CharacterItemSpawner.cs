@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class CharacterItemSpawner : MonoBehaviour {
+    public CharacterTheme me;
+    public CharacterItem item;
+    /// <summary>
+    /// Creates the model once and returns the cached item on later calls.
+    /// </summary>
+    public CharacterItem Spawn() {
+        if (item != null) {
+            return item;
+        }
+        GameObject charObj = Instantiate(Welrinor.WelrinorSingleton<ResourceLoader>.Instance.GetObj(GetPath(), true));
+        charObj.transform.SetParent(transform, false);
+        item = charObj.GetComponentInChildren<CharacterItem>();
+        if (item == null) {
+            // A prefab without a CharacterItem gets a new one, so the result is never null.
+            item = charObj.AddComponent<CharacterItem>();
+        }
+        item.me = me;
+        return item;
+    }
+
+    public void Free() {
+        if (item != null) {
+            Destroy(item.gameObject);
+        }
+    }
+
+    private string GetPath() {
+        // During Christmas the "_Xmas" model variant is loaded, for example "Players/X_Xmas".
+        return "Players/" + me.ToString() + (Welrinor.WelrinorSingleton<SeasonalPackManager>.Instance.IsChristmas ? "_Xmas" : string.Empty);
+    }
+}

@@ -1,0 +1,56 @@
+using Welrinor;
+
+public class UnicodeManualText : WelrinorText
+{
+  /*--------------------------------------------- 
+   *  Member initialization
+   ---------------------------------------------*/
+  private bool isUnicode;
+
+  /*--------------------------------------------- 
+   *  Code
+   ---------------------------------------------*/
+  void Awake()
+  {
+    base.Awake();
+    isUnicode = false;
+    if (GetFont() != null && WelrinorSingleton<TextStrings>.HasInstance)
+    {
+      // A label counts as Unicode when its font is already the shared Unicode font.
+      isUnicode = (GetFont() == WelrinorSingleton<TextStrings>.Instance.unicodeFont);
+    }
+    else if (GetFontPro() != null)
+    {
+      // This branch is reached when there is no legacy font or no TextStrings instance yet, and in
+      // the second case the Instance access runs before one exists.
+      isUnicode = (GetFontPro() == WelrinorSingleton<TextStrings>.Instance.unicodeFontPro);
+    }
+  }
+
+  public void SetUnicode(string val)
+  {
+    // Only marks the label; the font itself is not changed here.
+    if (WelrinorSingleton<TextStrings>.Instance.IsUnicode && UnityEngine.Application.isPlaying)
+    {
+      if (isUnicode == false)
+      {
+        isUnicode = true;
+      }
+    }
+    Set(val);
+  }
+
+  public void SetPlain(string val)
+  {
+    if (UnityEngine.Application.isPlaying)
+    {
+      if (isUnicode)
+      {
+        // Restores the font the label started with, and only when it was marked Unicode.
+        SetFont(origFont, origFontPro);
+        isUnicode = false;
+      }
+    }
+    Set(val);
+  }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using Welrinor;
+
+/// <summary>
+/// Recording stub: every query returns false and every action does nothing.
+/// </summary>
+public class WelrinorIosRecorder : WelrinorSingleton<WelrinorIosRecorder>
+{
+  public bool IsRecording { get { return false; } }
+  public bool ShouldRecord { get { return false; } }
+  public bool HasRecording { get { return false; } }
+  public bool CanRecord { get { return false; } }
+
+  protected override void RefreshPause()
+  {
+    base.RefreshPause();
+    Initialize();
+  }
+
+  public void Initialize()
+  {
+  }
+
+  public void StartRec()
+  {
+  }
+
+  public void StopRec()
+  {
+  }
+
+  public void ShareRec()
+  {
+  }
+}
