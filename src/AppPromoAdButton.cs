@@ -4,7 +4,7 @@ using Welrinor;
 using System;
 using GoogleMobileAds.Api;
 using Google2u;
-using Google2u.Localization;
+using static Google2u.Localization;
 using UnityEngine.SceneManagement;
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using Welrinor;
 using Google2u;
 using UnityEngine.UI;
-using Google2u.Localization;
+using static Google2u.Localization;
 
 public class BoostButton : WelrinorButtonInteractable
 {

@@ -3,7 +3,7 @@ using Google2u;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Welrinor.Constants;
+using static Welrinor.Constants;
 using DG.Tweening;
 using rowIds = Google2u.Localization.rowIds;
 

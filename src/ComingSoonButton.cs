@@ -19,6 +19,6 @@ public class ComingSoonButton : WelrinorButtonInteractable {
         WelrinorSingletonSafe<WelrinorDialog>.Instance.Show(TextStrings.Get(Google2u.Localization.rowIds.ID_ALL_LEVELS_COMPLETED),
             TextStrings.Get(Google2u.Localization.rowIds.ID_THANK_YOU) + "!",
             icon: WelrinorSingletonSafe<SpriteLoader>.Instance.others.comingSoon,
-            showType: TweenMe.ShowEffect.Scale0to1);
+            showEffect: TweenMe.ShowEffect.Scale0to1);
     }
 }

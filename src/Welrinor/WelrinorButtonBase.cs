@@ -15,7 +15,7 @@ namespace Welrinor
         private List<Action> dynamicActions = new List<Action>();
         protected Button button;
 
-        protected void Awake()
+        protected virtual void Awake()
         {
             button = GetComponent<Button>();
         }

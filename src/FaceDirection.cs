@@ -1,0 +1,8 @@
+/// <summary>
+/// The way a figure faces.
+/// </summary>
+public enum FaceDirection
+{
+    Left,
+    Right
+}

@@ -1,0 +1,10 @@
+namespace Welrinor.Mogas.API
+{
+    public enum TourneyType
+    {
+        LEAGUE,
+        GLOBAL,
+        COUNTRY,
+        PREMIUM
+    }
+}

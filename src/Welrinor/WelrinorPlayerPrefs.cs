@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Welrinor
+{
+    /// <summary>PlayerPrefs for the value types it lacks.</summary>
+    public static class WelrinorPlayerPrefs
+    {
+        public static bool GetBool(string key, bool defaultValue)
+        {
+            return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
+        }
+
+        public static void SetBool(string key, bool value)
+        {
+            PlayerPrefs.SetInt(key, value ? 1 : 0);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the Spine runtime (a renderer): a world-space skeleton whose animation state runs on game time.
+using UnityEngine;
+
+namespace Spine.Unity
+{
+    public class SkeletonAnimation : SkeletonRenderer
+    {
+        public AnimationState state;
+
+        public AnimationState AnimationState
+        {
+            get
+            {
+                Initialize(false);
+                return state;
+            }
+        }
+
+        public string AnimationName => state?.GetCurrent(0)?.animation.name;
+
+        public override void Initialize(bool overwrite)
+        {
+            if (valid && !overwrite)
+            {
+                return;
+            }
+            base.Initialize(overwrite);
+            state = new AnimationState(skeletonDataAsset);
+        }
+
+        public bool IsValidAnimation(string animationName) => SkeletonDataAsset.FindAnimation(skeletonDataAsset, animationName) != null;
+
+        // 0 for a name that is not an animation.
+        public float GetAnimationDuration(string animationName) => SkeletonDataAsset.FindAnimation(skeletonDataAsset, animationName)?.duration ?? 0f;
+
+        void Update()
+        {
+            state?.Update(Time.deltaTime);
+        }
+    }
+}

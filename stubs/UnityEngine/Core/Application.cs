@@ -1,0 +1,47 @@
+// Stand-in for the Unity engine: the running player (an Android phone run by the host).
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        static string s_DataPath;
+
+        public static bool isPlaying => true;
+
+        public static bool isEditor => false;
+
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+
+        public static string persistentDataPath
+        {
+            get { return s_DataPath ?? (s_DataPath = Path.Combine(System.AppContext.BaseDirectory, "PersistentData")); }
+            internal set { s_DataPath = value; }
+        }
+
+        public static string temporaryCachePath => Path.Combine(persistentDataPath, "cache");
+
+        public static string version => "1.0";
+
+        public static string identifier => "com.welrinor.game";
+
+        public static SystemLanguage systemLanguage => Host.SystemLanguage;
+
+        public static int targetFrameRate { get; set; } = -1;
+
+        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        public static void OpenURL(string url) => Host.OpenedUrls.Add(url);
+
+        public static void Quit() => Host.Quit();
+
+        public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType)
+        {
+        }
+
+        internal static void Reset()
+        {
+            targetFrameRate = -1;
+        }
+    }
+}

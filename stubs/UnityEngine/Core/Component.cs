@@ -1,0 +1,46 @@
+// Stand-in for the Unity engine: a part attached to a GameObject.
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_GameObject;
+        internal bool m_Awoken;
+        internal bool m_Started;
+
+        public GameObject gameObject => m_GameObject;
+
+        public Transform transform => m_GameObject.m_Transform;
+
+        public string tag
+        {
+            get { return m_GameObject.tag; }
+            set { m_GameObject.tag = value; }
+        }
+
+        public bool CompareTag(string tag) => m_GameObject.tag == tag;
+
+        public T GetComponent<T>() => m_GameObject.GetComponent<T>();
+
+        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
+
+        public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
+
+        public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>(false);
+
+        public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
+
+        public Component GetComponentInChildren(Type type) => m_GameObject.GetComponentInChildren(type);
+
+        public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>(false);
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
+
+        public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
+
+        public T[] GetComponentsInParent<T>() => m_GameObject.GetComponentsInParent<T>(false);
+
+        public T[] GetComponentsInParent<T>(bool includeInactive) => m_GameObject.GetComponentsInParent<T>(includeInactive);
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for Unity's Canvas: holds its sorting and placement settings.
+namespace UnityEngine
+{
+    public sealed class Canvas : Behaviour
+    {
+        private Camera m_WorldCamera;
+
+        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
+        public int sortingOrder;
+        public string sortingLayerName = "Default";
+        public bool overrideSorting;
+        public float planeDistance = 100f;
+
+        public Camera worldCamera
+        {
+            get { return m_WorldCamera; }
+            set { m_WorldCamera = value; }
+        }
+    }
+}

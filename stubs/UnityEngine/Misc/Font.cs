@@ -1,0 +1,15 @@
+// Stand-in for Unity's Font: a named blank asset.
+namespace UnityEngine
+{
+    public sealed class Font : Object
+    {
+        public Font()
+        {
+        }
+
+        public Font(string name)
+        {
+            this.name = name;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's RuntimeAnimatorController: a named blank asset.
+namespace UnityEngine
+{
+    public class RuntimeAnimatorController : Object
+    {
+    }
+}

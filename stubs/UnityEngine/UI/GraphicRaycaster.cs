@@ -1,0 +1,10 @@
+// Stand-in for Unity's GraphicRaycaster: a canvas with it enabled takes touches.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class GraphicRaycaster : BaseRaycaster
+    {
+        public bool ignoreReversedGraphics = true;
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's HorizontalOrVerticalLayoutGroup.
+namespace UnityEngine.UI
+{
+    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    {
+        public float spacing;
+        public bool childForceExpandWidth = true;
+        public bool childForceExpandHeight = true;
+    }
+}

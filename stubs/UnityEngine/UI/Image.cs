@@ -1,0 +1,62 @@
+// Stand-in for Unity's UI Image: holds sprite and fill state.
+namespace UnityEngine.UI
+{
+    public class Image : MaskableGraphic
+    {
+        public enum Type
+        {
+            Simple,
+            Sliced,
+            Tiled,
+            Filled
+        }
+
+        public enum FillMethod
+        {
+            Horizontal,
+            Vertical,
+            Radial90,
+            Radial180,
+            Radial360
+        }
+
+        private Sprite m_Sprite;
+        private Sprite m_OverrideSprite;
+        [SerializeField]
+        private float m_FillAmount = 1f;
+
+        public Type type = Type.Simple;
+        public FillMethod fillMethod = FillMethod.Radial360;
+        public bool fillClockwise = true;
+        public int fillOrigin;
+        public bool preserveAspect;
+
+        public Sprite sprite
+        {
+            get { return m_Sprite; }
+            set { m_Sprite = value; }
+        }
+
+        // Shown instead of sprite while set; reads back sprite when unset.
+        public Sprite overrideSprite
+        {
+            get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; }
+            set { m_OverrideSprite = value; }
+        }
+
+        public float fillAmount
+        {
+            get { return m_FillAmount; }
+            set { m_FillAmount = Mathf.Clamp01(value); }
+        }
+
+        public void SetNativeSize()
+        {
+            Sprite s = overrideSprite;
+            if (s != null)
+            {
+                rectTransform.sizeDelta = new Vector2(s.rect.width, s.rect.height);
+            }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for Unity's UI Text: holds the string and font settings.
+namespace UnityEngine.UI
+{
+    public class Text : MaskableGraphic
+    {
+        [SerializeField]
+        protected string m_Text = "";
+
+        public int fontSize = 14;
+        public FontStyle fontStyle = FontStyle.Normal;
+        public TextAnchor alignment = TextAnchor.UpperLeft;
+        public bool supportRichText = true;
+        public bool resizeTextForBestFit;
+        public float lineSpacing = 1f;
+
+        private Font m_Font;
+
+        public Font font
+        {
+            get { return m_Font; }
+            set { m_Font = value; }
+        }
+
+        public virtual string text
+        {
+            get { return m_Text; }
+            set { m_Text = value ?? ""; }
+        }
+    }
+}

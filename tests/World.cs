@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh engine world in its own save folder for each test.</summary>
+public abstract class World : IDisposable
+{
+    protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+
+    protected World()
+    {
+        Host.Reset(SaveDir);
+    }
+
+    /// <summary>Starts the game as the example does and runs it to the menu.</summary>
+    protected StringWriter StartGame(SystemLanguage language = SystemLanguage.English)
+    {
+        var output = new StringWriter();
+        GameHost.Start(SaveDir, output, language);
+        return output;
+    }
+
+    public void Dispose()
+    {
+        Host.Reset(SaveDir);
+        try
+        {
+            Directory.Delete(SaveDir, true);
+        }
+        catch (IOException)
+        {
+        }
+    }
+}
