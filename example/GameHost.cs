@@ -16,11 +16,16 @@ public static class GameHost
 {
     public static TextWriter Out = TextWriter.Null;
 
-    public static void Start(string dataPath, TextWriter output = null, SystemLanguage language = SystemLanguage.English)
+    /// <summary>unlockedLevel, when given, is a saved game that has reached that level.</summary>
+    public static void Start(string dataPath, TextWriter output = null, SystemLanguage language = SystemLanguage.English, int unlockedLevel = 0)
     {
         Out = output ?? TextWriter.Null;
         Host.Reset(dataPath);
         Host.SystemLanguage = language;
+        if (unlockedLevel > 0)
+        {
+            LevelPlayerPrefs.SetUnlock(unlockedLevel);
+        }
         Scenes.Register();
         SceneManager.LoadScene(0);
         RunLoading();
@@ -70,9 +75,9 @@ public static class GameHost
     /// <summary>Clicks the active, interactable button whose object is named name, as a touch would.</summary>
     public static bool Tap(string name)
     {
-        Button button = Host.AllObjects().Where(go => go.name == name && go.activeInHierarchy)
-            .Select(go => go.GetComponent<Button>())
-            .FirstOrDefault(b => b != null && b.IsActive() && b.IsInteractable());
+        var buttons = Host.AllObjects().Select(go => go.GetComponent<Button>())
+            .Where(b => b != null && b.IsActive() && b.IsInteractable()).ToList();
+        Button button = buttons.FirstOrDefault(b => b.name == name) ?? buttons.FirstOrDefault(b => Label(b) == name);
         if (button == null)
         {
             return false;
@@ -80,6 +85,14 @@ public static class GameHost
         button.onClick.Invoke();
         Host.Run(0.5f);
         return true;
+    }
+
+    /// <summary>The text a button shows, for dialog buttons whose objects share one name.</summary>
+    private static string Label(Button button)
+    {
+        TMP_Text pro = button.GetComponentInChildren<TMP_Text>();
+        Text text = button.GetComponentInChildren<Text>();
+        return pro != null ? pro.text : text != null ? text.text : null;
     }
 
     /// <summary>Each active object under the open canvases, with its texts, images and buttons.</summary>
@@ -112,6 +125,11 @@ public static class GameHost
         if (pro != null)
         {
             sb.Append(" text=\"").Append(pro.text).Append('"');
+        }
+        WelrinorText label = go.GetComponent<WelrinorText>();
+        if (label != null && text == null && pro == null)
+        {
+            sb.Append(" text=\"").Append(label.Get()).Append('"');
         }
         Image image = go.GetComponent<Image>();
         if (image != null && image.sprite != null)

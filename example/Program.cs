@@ -8,7 +8,8 @@ public static class Program
     public static int Main(string[] args)
     {
         string save = Path.Combine(AppContext.BaseDirectory, "save");
-        GameHost.Start(save, Console.Out);
+        int level = args.Length == 2 && args[0] == "--level" ? int.Parse(args[1]) : 0;
+        GameHost.Start(save, Console.Out, SystemLanguage.English, level);
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         {

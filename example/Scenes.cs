@@ -12,12 +12,14 @@ public static class Scenes
         Host.RegisterScene(2, "Menu", BuildMenu);
         Host.RegisterScene(3, "Map", BuildMap);
         Host.RegisterScene(4, "Game", BuildGame);
+        Dialogs.RegisterPrefabs();
     }
 
     /// <summary>Scene 0: the Loader with its slider, text and bubbles, and the managers that live across scenes.</summary>
     private static void BuildPreloader()
     {
         Build.Add<TextStrings>("TextStrings");
+        Dialogs.AddManager();
 
         // The Loader sits on its canvas's root, so its DontDestroyOnLoad keeps the whole loading screen.
         GameObject go = Build.Object("Loader", null, false);
@@ -41,6 +43,7 @@ public static class Scenes
     {
         Canvas canvas = Build.Canvas("HomeCanvas");
         canvas.gameObject.AddComponent<HomeCanvas>();
+        Build.Button("ComingSoonButton", canvas.transform, "Coming soon").gameObject.AddComponent<ComingSoonButton>();
     }
 
     /// <summary>Scene 3: the map of levels.</summary>

@@ -13,6 +13,14 @@ public abstract class World : IDisposable
     protected World()
     {
         Host.Reset(SaveDir);
+        // A new process starts with the game's statics at their initial values; so does each test.
+        foreach (Type type in typeof(Loader).Assembly.GetTypes())
+        {
+            if (type.TypeInitializer != null && !type.ContainsGenericParameters)
+            {
+                type.TypeInitializer.Invoke(null, null);
+            }
+        }
     }
 
     /// <summary>Starts the game as the example does and runs it to the menu.</summary>
