@@ -19,7 +19,7 @@ public static class Dialogs
     /// <summary>The manager that opens every dialog under its own canvas; lives across scenes.</summary>
     public static void AddManager()
     {
-        var dialog = Build.Add<WelrinorDialog>("WelrinorDialog");
+        var dialog = Make.Add<WelrinorDialog>("WelrinorDialog");
         dialog.gameObject.AddComponent<Canvas>().sortingOrder = 50;
         dialog.dialogUIPrefab = Host.GetPrefab("Dialogs/Dialog").GetComponent<WelrinorDialogUI>();
         dialog.dialogExitPrefab = Host.GetPrefab("Dialogs/ExitDialog").GetComponent<WelrinorExitDialogUI>();
@@ -30,7 +30,7 @@ public static class Dialogs
     /// <summary>A dialog button: its label is the text it reports.</summary>
     public static WelrinorDialogButton DialogButton(string name, Transform parent)
     {
-        var button = Build.Button(name, parent).gameObject.AddComponent<WelrinorDialogButton>();
+        var button = Make.Button(name, parent).gameObject.AddComponent<WelrinorDialogButton>();
         button.myText = button.gameObject.AddComponent<TextMeshProUGUI>();
         return button;
     }
@@ -38,14 +38,14 @@ public static class Dialogs
     /// <summary>The close button: the back key presses it, and it reports an empty text.</summary>
     public static Button CloseButton(Transform parent, Action<string> clicked)
     {
-        Button close = Build.Button("CloseButton", parent, null, () => clicked(""));
+        Button close = Make.Button("CloseButton", parent, null, () => clicked(""));
         close.gameObject.AddComponent<WelrinorEscapeButton>();
         return close;
     }
 
     private static GameObject Panel(string name)
     {
-        GameObject go = Build.Object(name);
+        GameObject go = Make.Object(name);
         go.AddComponent<PlaneTweener>();
         return go;
     }
@@ -55,7 +55,7 @@ public static class Dialogs
         GameObject go = Panel("Dialog");
         var ui = go.AddComponent<WelrinorDialogUI>();
         ui.Button = Host.GetPrefab("Dialogs/DialogButton");
-        ui.buttonParent = Build.Object("Buttons", go.transform).transform;
+        ui.buttonParent = Make.Object("Buttons", go.transform).transform;
         ui.closeButton = CloseButton(go.transform, ui.ButtonClicked);
         return go;
     }
@@ -64,7 +64,7 @@ public static class Dialogs
     {
         GameObject go = Panel("ExitDialog");
         var ui = go.AddComponent<WelrinorExitDialogUI>();
-        ui.buttonParent = Build.Object("Buttons", go.transform).transform;
+        ui.buttonParent = Make.Object("Buttons", go.transform).transform;
         Set(ui, "button1", DialogButton("Button1", ui.buttonParent));
         Set(ui, "button2", DialogButton("Button2", ui.buttonParent));
         ui.closeButton = CloseButton(go.transform, ui.ButtonClicked);

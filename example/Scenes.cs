@@ -1,35 +1,61 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using AppConfig_;
 using Welrinor;
 
 /// <summary>The scenes of the build as the Unity project holds them (scenes themselves are not written: these builders stand for them).</summary>
 public static class Scenes
 {
+    /// <summary>The parts of the game that add their own objects to the scenes.</summary>
+    private static readonly Type[] Features =
+    {
+        typeof(Audio), typeof(Shop), typeof(Promo), typeof(Lives), typeof(SpinWheel), typeof(Quests),
+        typeof(Tourney), typeof(Themes), typeof(Boosts), typeof(Figures), typeof(Components),
+    };
+
+    public static void Each(string method, params object[] args)
+    {
+        foreach (Type feature in Features)
+        {
+            feature.GetMethod(method).Invoke(null, args);
+        }
+    }
+
     public static void Register()
     {
         Host.RegisterScene(0, "Preloader", BuildPreloader);
         Host.RegisterScene(1, "UILoader", BuildUILoader);
         Host.RegisterScene(2, "Menu", BuildMenu);
-        Host.RegisterScene(3, "Map", BuildMap);
-        Host.RegisterScene(4, "Game", BuildGame);
+        Host.RegisterScene(3, "Map", MapScene.Build);
+        Host.RegisterScene(4, "Game", GameScene.Build);
         Dialogs.RegisterPrefabs();
+        MapScene.RegisterPrefabs();
+        Each("RegisterPrefabs");
     }
 
     /// <summary>Scene 0: the Loader with its slider, text and bubbles, and the managers that live across scenes.</summary>
     private static void BuildPreloader()
     {
-        Build.Add<TextStrings>("TextStrings");
+        Make.Add<TextStrings>("TextStrings");
         Dialogs.AddManager();
+        var loading = Make.Add<WelrinorLoading>("WelrinorLoading");
+        loading.gameObject.AddComponent<Canvas>().sortingOrder = 90;
+        loading.cover = Make.Object("LoadingCover", loading.transform, false);
+        var sprites = Make.Add<SpriteLoader>("SpriteLoader");
+        sprites.levelButtons = new[] { new SpriteLoader.LevelButton { fromLevel = 1, buttonPrefab = Host.GetPrefab("Map/LevelButton") } };
+        Each("AddManagers");
 
         // The Loader sits on its canvas's root, so its DontDestroyOnLoad keeps the whole loading screen.
-        GameObject go = Build.Object("Loader", null, false);
+        GameObject go = Make.Object("Loader", null, false);
         go.AddComponent<Canvas>().sortingOrder = 100;
         Loader loader = go.AddComponent<Loader>();
-        loader.LoadingSlider = Build.Add<Slider>("LoadingSlider", go.transform);
+        loader.LoadingSlider = Make.Add<Slider>("LoadingSlider", go.transform);
         loader.LoadingSlider.maxValue = 100;
-        loader.Text = Build.Text("LoadingText", go.transform).gameObject.AddComponent<WelrinorText>();
-        loader.loadingBubbles = Build.Object("LoadingBubbles", go.transform, false);
-        loader.shader = Build.Add<BWEffect>("BWEffect", go.transform);
+        loader.Text = Make.Text("LoadingText", go.transform).gameObject.AddComponent<WelrinorText>();
+        loader.loadingBubbles = Make.Object("LoadingBubbles", go.transform, false);
+        loader.shader = Make.Add<BWEffect>("BWEffect", go.transform);
         go.SetActive(true);
     }
 
@@ -38,21 +64,14 @@ public static class Scenes
     {
     }
 
-    /// <summary>Scene 2: the menu with its HomeCanvas.</summary>
+    /// <summary>Scene 2: the menu with its HomeCanvas; Play goes to the map.</summary>
     private static void BuildMenu()
     {
-        Canvas canvas = Build.Canvas("HomeCanvas");
+        Canvas canvas = Make.Canvas("HomeCanvas");
         canvas.gameObject.AddComponent<HomeCanvas>();
-        Build.Button("ComingSoonButton", canvas.transform, "Coming soon").gameObject.AddComponent<ComingSoonButton>();
+        Make.Button("PlayButton", canvas.transform, "Play", () => WelrinorLoading.Instance.ShowLevelLoadingEffect(Constants.Levels.MAP));
+        Make.Button("ComingSoonButton", canvas.transform, "Coming soon").gameObject.AddComponent<ComingSoonButton>();
+        Each("AddToMenu", canvas.transform);
     }
 
-    /// <summary>Scene 3: the map of levels.</summary>
-    private static void BuildMap()
-    {
-    }
-
-    /// <summary>Scene 4: the game.</summary>
-    private static void BuildGame()
-    {
-    }
 }

@@ -1,11 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// One world of the map: a stretch of UnlockManager.WORLD_SIZE (20) consecutive levels whose
-/// buttons the world's prefab holds, in level order.
+/// One world of the map: a stretch of UnlockManager.WORLD_SIZE (20) consecutive levels, whose
+/// buttons BranchPairSetup hands out and the world places in its slots, in level order.
 /// </summary>
 public class MapWorld : MonoBehaviour
 {
+    public Transform[] slots = new Transform[0];
+
     private SelectLevel[] levels = new SelectLevel[0];
 
     public int WorldId { get; private set; }
@@ -16,16 +18,18 @@ public class MapWorld : MonoBehaviour
     }
 
     /// <summary>
-    /// Makes this world number worldId (1-based; the object is named "World" + id) and numbers its
-    /// buttons.
+    /// Makes this world number worldId (1-based; the object is named "World" + id) and puts a
+    /// numbered button in each slot.
     /// </summary>
     public void Setup(int worldId)
     {
         WorldId = worldId;
         name = "World" + worldId;
-        levels = GetComponentsInChildren<SelectLevel>(true);
+        levels = new SelectLevel[slots.Length];
         for (int i = 0; i < levels.Length; i++)
         {
+            levels[i] = BranchPairSetup.Instance.GetLevelButton(FirstLevel + i);
+            levels[i].transform.SetParent(slots[i], false);
             levels[i].Setup(FirstLevel + i);
         }
     }

@@ -35,7 +35,6 @@ public class SelectLevel : MonoBehaviour
     public void Setup(int id)
     {
         ID = id;
-        theme = GlobalData.IsDragonLevel(id) ? LevelButtonTheme.Dragon : LevelButtonTheme.Normal;
         name = "Level" + id;
         Refresh();
     }

@@ -106,7 +106,7 @@ public class DialogTests : World
     public void ComingSoonTapIsLockedOutAgainstADoubleTap()
     {
         LevelPlayerPrefs.SetUnlock(5000);
-        var button = Build.Button("ComingSoon", null).gameObject.AddComponent<ComingSoonButton>();
+        var button = Make.Button("ComingSoon", null).gameObject.AddComponent<ComingSoonButton>();
         Button uiButton = button.GetComponent<Button>();
 
         uiButton.onClick.Invoke();

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>Small helpers that build objects the way the scenes hold them.</summary>
-public static class Build
+public static class Make
 {
     /// <summary>A new object under parent; inactive ones let the caller set fields before Awake.</summary>
     public static GameObject Object(string name, Transform parent = null, bool active = true)
