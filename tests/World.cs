@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,14 +17,7 @@ public abstract class World : IDisposable
     protected World()
     {
         Host.Reset(SaveDir);
-        // A new process starts with the game's statics at their initial values; so does each test.
-        foreach (Type type in typeof(Loader).Assembly.GetTypes())
-        {
-            if (type.TypeInitializer != null && !type.ContainsGenericParameters)
-            {
-                type.TypeInitializer.Invoke(null, null);
-            }
-        }
+        Statics.Restore();
     }
 
     /// <summary>Starts the game as the example does and runs it to the menu.</summary>
@@ -29,6 +26,67 @@ public abstract class World : IDisposable
         var output = new StringWriter();
         GameHost.Start(SaveDir, output, language);
         return output;
+    }
+
+    /// <summary>
+    /// A new process starts with the game's statics at their initial values; so does each test: the values are taken
+    /// once, before any test runs game code, and put back before each test (collections with their first contents).
+    /// </summary>
+    private static class Statics
+    {
+        private static List<(FieldInfo field, object value, object contents)> initial;
+
+        public static void Restore()
+        {
+            if (initial == null)
+            {
+                initial = typeof(Loader).Assembly.GetTypes().Where(type => !type.ContainsGenericParameters)
+                    .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    .Where(field => !field.IsLiteral)
+                    .Select(field => { object value = field.GetValue(null); return (field, value, Copy(value)); }).ToList();
+                return;
+            }
+            foreach (var (field, value, contents) in initial)
+            {
+                if (!field.IsInitOnly)
+                {
+                    field.SetValue(null, value);
+                }
+                if (value is Array array)
+                {
+                    Array.Copy((Array)contents, array, array.Length);
+                }
+                else if (value is IDictionary dictionary)
+                {
+                    dictionary.Clear();
+                    foreach (DictionaryEntry entry in (IList)contents)
+                    {
+                        dictionary.Add(entry.Key, entry.Value);
+                    }
+                }
+                else if (value is IList list)
+                {
+                    list.Clear();
+                    foreach (object item in (IList)contents)
+                    {
+                        list.Add(item);
+                    }
+                }
+            }
+        }
+
+        private static object Copy(object value)
+        {
+            if (value is Array array)
+            {
+                return array.Clone();
+            }
+            if (value is IDictionary dictionary)
+            {
+                return new ArrayList(dictionary.Cast<DictionaryEntry>().ToList());
+            }
+            return value is IList list ? new ArrayList(list) : null;
+        }
     }
 
     public void Dispose()
