@@ -29,8 +29,9 @@ public abstract class World : IDisposable
     }
 
     /// <summary>
-    /// A new process starts with the game's statics at their initial values; so does each test: the values are taken
-    /// once, before any test runs game code, and put back before each test (collections with their first contents).
+    /// A new process starts with the game's statics at their initial values; so does each test: the values of the game's
+    /// and the packages' statics are taken once, before any test runs game code, and put back before each test
+    /// (collections with their first contents). The engine's own are reset by Host.Reset.
     /// </summary>
     private static class Statics
     {
@@ -40,7 +41,9 @@ public abstract class World : IDisposable
         {
             if (initial == null)
             {
-                initial = typeof(Loader).Assembly.GetTypes().Where(type => !type.ContainsGenericParameters)
+                initial = typeof(Loader).Assembly.GetTypes()
+                    .Concat(typeof(LeanTween).Assembly.GetTypes().Where(type => type.Namespace == null || !type.Namespace.StartsWith("UnityEngine")))
+                    .Where(type => !type.ContainsGenericParameters)
                     .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                     .Where(field => !field.IsLiteral)
                     .Select(field => { object value = field.GetValue(null); return (field, value, Copy(value)); }).ToList();
@@ -83,7 +86,12 @@ public abstract class World : IDisposable
             }
             if (value is IDictionary dictionary)
             {
-                return new ArrayList(dictionary.Cast<DictionaryEntry>().ToList());
+                var entries = new ArrayList();
+                foreach (DictionaryEntry entry in dictionary)
+                {
+                    entries.Add(entry);
+                }
+                return entries;
             }
             return value is IList list ? new ArrayList(list) : null;
         }
