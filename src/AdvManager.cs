@@ -2,8 +2,8 @@ using System;
 using Welrinor;
 
 /// <summary>
-/// Stand-in for the ads service: no ad network is reachable on this machine, so no rewarded
-/// video is ever available and a reward is never granted.
+/// Stand-in for the ads service: hands on to the GoogleMobileAd stand-in, whose rewarded video is
+/// always available and completes at once.
 /// </summary>
 public class AdvManager : WelrinorSingleton<AdvManager>
 {
@@ -15,11 +15,31 @@ public class AdvManager : WelrinorSingleton<AdvManager>
 
     public bool HasRewardedVideo(bool requestIfMissing)
     {
-        return false;
+        if (!GoogleMobileAd.IsRewardedVideoReady && requestIfMissing)
+        {
+            GoogleMobileAd.LoadRewardedVideo();
+        }
+        return GoogleMobileAd.IsRewardedVideoReady;
     }
 
-    /// <summary>onRewarded would run after a watched video; with no video it never runs.</summary>
+    /// <summary>onRewarded runs when the video grants its reward, not when it is closed early.</summary>
     public void ShowRewardedVideo(Action onRewarded = null)
     {
+        Action<string, int> rewarded = (type, amount) =>
+        {
+            if (onRewarded != null)
+            {
+                onRewarded();
+            }
+        };
+        Action closed = null;
+        closed = () =>
+        {
+            GoogleMobileAd.OnRewarded -= rewarded;
+            GoogleMobileAd.OnRewardedVideoAdClosed -= closed;
+        };
+        GoogleMobileAd.OnRewarded += rewarded;
+        GoogleMobileAd.OnRewardedVideoAdClosed += closed;
+        GoogleMobileAd.ShowRewardedVideo();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using Welrinor;
 
@@ -42,7 +43,6 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
     public LoadedBubble _loadedBubble { get; private set; }
     public bool IsGameTouchActive { get; set; }
     public bool IsUsingAimBooster { get; set; }
-    public bool IsPaused { get; private set; }
 
     /// <summary>
     /// Neverland levels are endless; all others are normal levels.
@@ -53,23 +53,25 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
     }
 
     /// <summary>
-    /// The level starts with the balls of its configuration and a bubble loaded.
+    /// The level starts with the balls of its configuration and a bubble loaded; play and the HUD
+    /// begin a frame later, once the scene has started.
     /// </summary>
-    private void Start()
+    private IEnumerator Start()
     {
         GlobalData.LevelConfigData config;
         // Neverland levels have no configuration entry: they start without a ball count.
         remainBubbleShoot = GlobalData.LevelConfigDataMap.TryGetValue(GlobalData.GetCurrentLevel(), out config) ? config.Balls : 0;
         LoadBubble();
+        yield return null;
         allLoadingDone = true;
         gameStarted = true;
         IsGameTouchActive = true;
+        GameSceneController.Instance.ManageHud(true, true, true);
         WelrinorSingletonScene<GameplayAnimReporter>.Instance.GameStarting();
     }
 
     public void OnGamePause(bool paused)
     {
-        IsPaused = paused;
         Time.timeScale = paused ? 0f : 1f;
         IsGameTouchActive = !paused;
         GameSceneController.Instance.PauseMenu.SetActive(paused);
