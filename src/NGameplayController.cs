@@ -1,14 +1,11 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Welrinor;
 
 /// <summary>
-/// The endless (Neverland) side of a level: its play time and the Neverland boosts in force.
+/// The endless (Neverland) side of a level: its play time and the boosts it is given.
 /// </summary>
 public class NGameplayController : WelrinorSingletonScene<NGameplayController>
 {
-    private readonly HashSet<BoostType> activeBoosts = new HashSet<BoostType>();
-
     /// <summary>
     /// Set as soon as a SuperBomb is awarded, before the bomb itself goes off.
     /// </summary>
@@ -19,14 +16,12 @@ public class NGameplayController : WelrinorSingletonScene<NGameplayController>
     /// </summary>
     public float GameplayDuration { get; private set; }
 
+    /// <summary>
+    /// What a Neverland boost does to the board is the bubble-shooting's part, which is not in
+    /// this code base.
+    /// </summary>
     public void ActivateBoost(BoostType boost)
     {
-        activeBoosts.Add(boost);
-    }
-
-    public bool IsBoostActive(BoostType boost)
-    {
-        return activeBoosts.Contains(boost);
     }
 
     private void Update()
