@@ -256,15 +256,10 @@ public class ItemManager : WelrinorSingleton<ItemManager>
         LifeChanged();
     }
 
-    public void AddInfiniteLife(TimeSpan duration)
-    {
-        Load();
-        infiniteLifeEnd = (HasInfiniteLife ? infiniteLifeEnd : Now) + duration;
-        Persist();
-        LifeChanged();
-    }
-
-    public TimeSpan GetTimeToNextLife()
+    /// <summary>
+    /// The countdown to the next life (the life shop shows it); zero with full lives.
+    /// </summary>
+    public TimeSpan GetTimeToFullLife()
     {
         if (IsLifeFull())
         {
@@ -272,15 +267,6 @@ public class ItemManager : WelrinorSingleton<ItemManager>
         }
         TimeSpan left = lifeTime + RegenTime - Now;
         return left > TimeSpan.Zero ? left : TimeSpan.Zero;
-    }
-
-    public TimeSpan GetTimeToFullLife()
-    {
-        if (IsLifeFull())
-        {
-            return TimeSpan.Zero;
-        }
-        return GetTimeToNextLife() + TimeSpan.FromTicks(RegenTime.Ticks * (CapOfLife - lifes - 1));
     }
 
     public bool CanRewardLives()

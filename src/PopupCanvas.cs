@@ -15,6 +15,14 @@ public class PopupCanvas : WelrinorSingletonSafe<PopupCanvas>
     public ShopUI diamondShop;
 
     /// <summary>
+    /// The life shop is awake from the scene's start and hidden until asked for.
+    /// </summary>
+    void Start()
+    {
+        lifeShop.gameObject.SetActive(false);
+    }
+
+    /// <summary>
     /// source names what opened the popup (the diamond shop keeps it); pivot anchors the life shop.
     /// </summary>
     public void Show(PopupType type, string source = "", WelrinorPivot pivot = WelrinorPivot.None)
