@@ -51,8 +51,6 @@ public class BillingManager : WelrinorSingleton<BillingManager>
         new Product("ChristmasPack", "$4.99", 500, 0),
     };
 
-    public static Action<string, bool> PurchaseFinished = delegate { };
-
     public bool IsReady
     {
         get { return UM_InAppPurchaseManager.Client.IsConnected; }
@@ -139,7 +137,6 @@ public class BillingManager : WelrinorSingleton<BillingManager>
         {
             WelrinorSingletonSafe<WelrinorToast>.Instance.Show("Purchase failed: not paid");
         }
-        PurchaseFinished(productId, paid);
         Action<bool> callback = productId == pendingProduct ? pendingResult : null;
         pendingProduct = null;
         pendingResult = null;

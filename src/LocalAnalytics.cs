@@ -2,8 +2,8 @@ using UnityEngine;
 using Welrinor;
 
 /// <summary>
-/// What the game knows about the player on this device: how many times it was started and how
-/// many dollars were spent in purchases. Both are saved.
+/// What the game knows about the player on this device: how many times it was started (saved) and
+/// how many dollars were spent in purchases.
 /// </summary>
 public class LocalAnalytics : WelrinorSingleton<LocalAnalytics>
 {
@@ -26,12 +26,5 @@ public class LocalAnalytics : WelrinorSingleton<LocalAnalytics>
     public float GetDollarsInAppPurchase()
     {
         return PlayerPrefs.GetFloat(PP_DOLLARS, 0f);
-    }
-
-    /// <summary>Records a completed purchase of the given price.</summary>
-    public void AddDollarsInAppPurchase(float dollars)
-    {
-        PlayerPrefs.SetFloat(PP_DOLLARS, GetDollarsInAppPurchase() + dollars);
-        PlayerPrefs.Save();
     }
 }

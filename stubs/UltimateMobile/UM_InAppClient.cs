@@ -13,7 +13,7 @@ public class UM_InAppClient
     public void Connect()
     {
         IsConnected = true;
-        OnServiceConnected(new UM_BillingConnectionResult(true, "Connected"));
+        OnServiceConnected(new UM_BillingConnectionResult());
     }
 
     // Not paid, unless UM_InAppPurchaseManager.TestCompleteNextPurchase was called for this one.

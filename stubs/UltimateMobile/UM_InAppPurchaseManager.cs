@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public static class UM_InAppPurchaseManager
 {
-    public static readonly UM_InAppClient Client = new UM_InAppClient();
+    public static UM_InAppClient Client { get; private set; } = new UM_InAppClient();
 
     // The store's product list, as the plugin settings would hold it.
     public static readonly List<UM_InAppProduct> InAppProducts = new List<UM_InAppProduct>();
