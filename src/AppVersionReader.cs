@@ -102,6 +102,7 @@ public class AppVersionReader : WelrinorSingleton<AppVersionReader>
             {
                 var row = rows[i + zeroIndex];
                 var splitted = row.Split(new char[] { '\t', ',', ' ' });
+                if (splitted.Length <= (int)AppVersionFields.LatestVersion) continue;
                 string gameId = string.Empty;
                 string platform = string.Empty;
                 AppVersionInfo appVersion = default(AppVersionInfo);

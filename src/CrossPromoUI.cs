@@ -178,7 +178,7 @@ public class CrossPromoUI : WelrinorSingletonSafe<CrossPromoUI>
                 }
                 catch (Exception)
                 {
-                    Application.OpenURL("https://www.amazon.com/gp/mas/dl/android?" + toOpen.amazonPackage);
+                    Application.OpenURL("https://www.amazon.com/gp/mas/dl/android?p=" + toOpen.amazonPackage);
                 }
             }
             else

@@ -1,17 +1,23 @@
 using Welrinor;
 
 /// <summary>
-/// Stand-in for the game-services sign-in: no sign-in service is reachable on this machine, so
-/// the player stays signed out and Connect has nothing to reach.
+/// The game-services sign-in: it signs in at start and hands on to the game services
+/// (UM_GameServiceManager), whose connection it reports.
 /// </summary>
 public class LoginManager : WelrinorSingleton<LoginManager>
 {
+    public override void Initialize()
+    {
+        Connect();
+    }
+
     public bool IsConnected
     {
-        get { return false; }
+        get { return UM_GameServiceManager.Instance.IsConnected; }
     }
 
     public void Connect()
     {
+        UM_GameServiceManager.Instance.Connect();
     }
 }

@@ -29,7 +29,7 @@ public class WebCacher : WelrinorSingleton<WebCacher>
     }
 
     /// <summary>The address to fetch for url: a studio host is mapped to ServerRoot, or null.</summary>
-    public static string Resolve(string url)
+    private static string Resolve(string url)
     {
         Uri uri;
         if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || !uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase))

@@ -1,4 +1,4 @@
-// Stand-in for the UniRate package (rating prompt): prompts until the rate page was opened for this version; records what it was asked.
+// Stand-in for the UniRate package (rating prompt): prompts until the rate page was opened for this version; the rate page is the store page, opened through Application.OpenURL.
 using SA.Common.Pattern;
 using UnityEngine;
 
@@ -6,23 +6,16 @@ public class UniRate : Singleton<UniRate>
 {
     const string RatedVersionKey = "UniRate.RatedVersion";
 
-    public int RatePageOpens { get; private set; }
-    public int NativeRatePageRequests { get; private set; }
-
     public string applicationVersion => Application.version;
 
     public bool ShouldPromptForRating() => PlayerPrefs.GetString(RatedVersionKey, "") != applicationVersion;
 
     // There is no native rating dialog here, so it answers false and the caller opens the rate page.
-    public bool OpenNativeRatePage()
-    {
-        NativeRatePageRequests++;
-        return false;
-    }
+    public bool OpenNativeRatePage() => false;
 
     public void OpenRatePage()
     {
-        RatePageOpens++;
+        Application.OpenURL("market://details?id=" + Application.identifier);
         PlayerPrefs.SetString(RatedVersionKey, applicationVersion);
     }
 }
