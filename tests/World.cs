@@ -21,6 +21,8 @@ public abstract class World : IDisposable
                 type.TypeInitializer.Invoke(null, null);
             }
         }
+        // The runtime runs a type initializer only once, so the level data loaded by an earlier test stays: load it again.
+        GlobalData.DataLoaded = false;
     }
 
     /// <summary>Starts the game as the example does and runs it to the menu.</summary>
