@@ -18,8 +18,9 @@ public class BubbleThemeManager : WelrinorSingleton<BubbleThemeManager>
 
 	public void Initialize()
 	{
-		// Only the character theme is read back; the enemy theme falls back through CheckTheme.
+		// Both themes are read back; an unsaved one falls back through CheckTheme.
 		SetTheme((CharacterTheme)CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(PP_KEY_CHARACTER_THEME, 0));
+		SetTheme((EnemyTheme)CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(PP_KEY_DRAGON_THEME, 0));
 	}
 
 	public void SetTheme(CharacterTheme charTheme)

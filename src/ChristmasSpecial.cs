@@ -54,9 +54,9 @@ public class ChristmasSpecial : MonoBehaviour {
         if (skeletonAnimation != null) {
             var charType = Welrinor.WelrinorSingleton<BubbleThemeManager>.Instance.charTheme;
             if (charType == CharacterTheme.Random) {
-                // For the Random theme, picks an enum value from 1 to 7. Random.Range excludes the
-                // upper bound, 8.
-                charType = (CharacterTheme)Random.Range(1, 8);
+                // For the Random theme, picks an enum value from 1 to 4. Random.Range excludes the
+                // upper bound, 5.
+                charType = (CharacterTheme)Random.Range(1, 5);
             }
             skeletonAnimation.skeletonDataAsset = Welrinor.WelrinorSingletonSafe<SpineLoader>.Instance.GetSkeletonData(charType);
             skeletonAnimation.Initialize(true);
