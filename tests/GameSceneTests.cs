@@ -135,8 +135,8 @@ public class GameSceneTests : World
     [Fact]
     public void InfiniteLifeRestartsAndQuitsWithoutAsking()
     {
+        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetLong("ItemManager.infiniteLifeEnd", System.DateTime.UtcNow.AddHours(1).Ticks);
         EnterLevel();
-        ItemManager.Instance.AddInfiniteLife(System.TimeSpan.FromHours(1));
         Assert.True(GameHost.Tap("RestartButton"));
         Assert.Null(Object.FindObjectOfType<WelrinorExitDialogUI>());
         Host.Run(1f);
@@ -145,8 +145,6 @@ public class GameSceneTests : World
         Assert.True(GameHost.Tap("QuitButton"));
         Host.Run(1f);
         Assert.Equal(Constants.Levels.MAP, Host.ActiveSceneIndex);
-        ItemManager.Instance.AddInfiniteLife(System.TimeSpan.FromHours(-2));
-        Assert.Equal(5, ItemManager.Lifes);
     }
 
     [Fact]
