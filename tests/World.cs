@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,12 @@ public abstract class World : IDisposable
         {
             if (type.TypeInitializer != null && !type.ContainsGenericParameters)
             {
-                type.TypeInitializer.Invoke(null, null);
+                // Reflection runs a type initializer only once; a call from IL runs it again.
+                var rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
+                ILGenerator il = rerun.GetILGenerator();
+                il.Emit(OpCodes.Call, type.TypeInitializer);
+                il.Emit(OpCodes.Ret);
+                rerun.Invoke(null, null);
             }
         }
     }
