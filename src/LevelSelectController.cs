@@ -411,9 +411,9 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 
 	bool NeedAnyWorldIdToLoad()
 	{
-		// The nearest world index comes from the scroll position; each world is taken to start at
-		// a multiple of 20 levels, and the next world is also requested so it preloads.
-		int worldId = ((int)((((myScroller.scrollPosition.y / 100f)/22.2f) / MapCanvas.localScale.y) + 0.5f));
+		// The nearest world number (1-based) comes from the scroll position; its last level (a
+		// multiple of 20) is checked, and the next world is also requested so it preloads.
+		int worldId = ((int)((((myScroller.scrollPosition.y / 100f)/22.2f) / MapCanvas.localScale.y) + 1.5f));
 		bool canAutoLoad = false;
 		for(int i = 0; i < 2; i++) {
 			

@@ -1,0 +1,107 @@
+using System.Linq;
+using AppConfig_;
+using UnityEngine;
+using UnityEngine.UI;
+using Welrinor;
+using Xunit;
+
+public class MapTests : World
+{
+    private const int THREE_STARS = 1000000;
+
+    private static void GoToMap()
+    {
+        Assert.True(GameHost.Tap("PlayButton"));
+        Assert.Equal(Constants.Levels.MAP, Host.ActiveSceneIndex);
+    }
+
+    private static SelectLevel Button(int level)
+    {
+        return MapWorldManager.Instance.GetLevelButton(level);
+    }
+
+    private static int StarsShown(SelectLevel button)
+    {
+        return button.stars.Count(star => star.activeSelf);
+    }
+
+    private static PreLevelPopUp Popup
+    {
+        get { return LevelSelectController.Instance.preLevelPopup; }
+    }
+
+    [Fact]
+    public void SecondStartShowsStoredStarsAndTheMarkerOnTheHighestUnlockedLevel()
+    {
+        GameHost.Start(SaveDir, null, SystemLanguage.English, 3);
+        LevelPlayerPrefs.SetScore(1, THREE_STARS);
+        Host.Quit();
+        GameHost.Start(SaveDir);
+        GoToMap();
+
+        Assert.Equal(3, StarsShown(Button(1)));
+        Assert.False(Button(3).lockIcon.activeSelf);
+        Assert.True(Button(4).lockIcon.activeSelf);
+        Assert.Equal(Button(3).transform.position, LevelSelectController.Instance.squirrelIcon.transform.position);
+        Assert.True(MapWorldManager.Instance.IsLevelLoaded(UnlockManager.WORLD_SIZE + 1));
+    }
+
+    [Fact]
+    public void UnlockedLevelTapOpensItsPopupWhosePlayLoadsTheGameAndALockedTapDoesNothing()
+    {
+        GameHost.Start(SaveDir, null, SystemLanguage.English, 3);
+        GoToMap();
+
+        Assert.True(GameHost.Tap("Level4"));
+        Assert.False(Popup.gameObject.activeSelf);
+        Assert.NotEqual(4, GlobalData.GetCurrentLevel());
+
+        Assert.True(GameHost.Tap("Level2"));
+        Assert.True(Popup.gameObject.activeSelf);
+        Assert.Equal("2", Popup.levelText.text);
+        Assert.Equal(2, GlobalData.GetCurrentLevel());
+
+        Assert.True(GameHost.Tap("PlayLevelButton"));
+        Assert.True(Host.RunUntil(() => Host.ActiveSceneIndex == Constants.Levels.GAME, 5f));
+        Assert.Equal(2, GlobalData.GetCurrentLevel());
+    }
+
+    [Fact]
+    public void StarsCounterShowsStarsOverTheCapacityOfTheRegionAndFollowsNewStars()
+    {
+        GameHost.Start(SaveDir, null, SystemLanguage.English, 21);
+        LevelPlayerPrefs.SetScore(1, THREE_STARS);
+        GoToMap();
+        TotalStarButton starButton = Object.FindObjectOfType<TotalStarButton>();
+        Assert.Equal("3 / 120", starButton.counter.Get());
+
+        LevelPlayerPrefs.SetScore(21, THREE_STARS);
+        Host.Frame();
+        Assert.Equal("6 / 120", starButton.counter.Get());
+
+        Assert.True(GameHost.Tap(starButton.name));
+        Assert.Contains("6/120", Object.FindObjectOfType<WelrinorDialogUI>().descriptionTxt.Get());
+    }
+
+    [Fact]
+    public void NewUnlockMovesTheMarkerFromTheLastVisitThenOpensTheQueuedPopup()
+    {
+        StartGame();
+        // What a won level 1 leaves for the map.
+        LevelPlayerPrefs.SetScore(1, THREE_STARS);
+        LevelPlayerPrefs.SetUnlock(2);
+        LevelSelectController.NewUnlockedLevel = 2;
+        LevelSelectController.NeedUpdateMoveSquirrelIcon = true;
+        LevelSelectController.ShowPlayDialog(2);
+        GoToMap();
+        Transform marker = LevelSelectController.Instance.squirrelIcon.transform;
+
+        Assert.False(Popup.gameObject.activeSelf);
+        Assert.NotEqual(Button(2).transform.position, marker.position);
+        Assert.True(Host.RunUntil(() => Popup.gameObject.activeSelf, 5f));
+        Assert.Equal(Button(2).transform.position, marker.position);
+        Assert.Equal("2", Popup.levelText.text);
+        Assert.Equal(2, LevelSelectController.LastVisit);
+        Assert.Equal(-1, LevelSelectController.NewUnlockedLevel);
+    }
+}
