@@ -17,7 +17,7 @@ public class TourneyTimer : WelrinorUpdater {
 	}
 
     private void UpdateTimers() {
-		TimeSpan remainingTime = WelrinorEventManager.Instance.GetTimeRemaining("MogasTourneyManager.TIMER_EVENT_TOURNEY");
+		TimeSpan remainingTime = WelrinorEventManager.Instance.GetTimeRemaining(MogasTourneyManager.TIMER_EVENT_TOURNEY);
 		// At one second or less the tournament counts as ended. TourneyEnded then fires on every
 		// update until remaining time or OnGoingTourneyLeagueId changes.
 		if(remainingTime.TotalSeconds > 1) {

@@ -15,7 +15,7 @@ namespace Welrinor.Mogas.API
     public class MogasTourneyManager : WelrinorSingleton<MogasTourneyManager>
     {
         /// <summary>The WelrinorEventManager event that counts down to the end of the tournament.</summary>
-        public const string TIMER_EVENT_TOURNEY = "MogasTourneyManager.TIMER_EVENT_TOURNEY";
+        public const string TIMER_EVENT_TOURNEY = "TIMER_EVENT_TOURNEY";
         private const string PP_DATA = "MogasTourneyManager.LocalTourneyData";
         private const string PP_PREVIOUS = "MogasTourneyManager.PreviousLocalTourneyData";
         private const string PP_SCHEDULE = "MogasTourneyManager.Schedule";
@@ -204,9 +204,7 @@ namespace Welrinor.Mogas.API
         {
             if (response.activeTourneyInfo != null)
             {
-                // An ended tournament does not come back.
-                string ended = PreviousLocalTourneyData != null ? PreviousLocalTourneyData.OnGoingTourneyId : null;
-                schedule = response.activeTourneyInfo.FindAll(t => t.TourneyId != ended);
+                schedule = response.activeTourneyInfo;
                 JoinIfNeeded();
             }
             if (response.mySignup != null)
