@@ -412,10 +412,9 @@ public class TourneyPopup : EverActivePopup
             if (data.PlayerId != null)
             {
                 SetRankStatus(MogasTourneyManager.Instance.GetPlayerRankStatus(data.PlayerId, itemView.TourneyType), itemView.RankStatus);
-                // The pinned row takes the rank-status icon of each row in turn, so after a full
-                // pass it holds the icon of the last row processed, not necessarily the player's
-                // own.
-                ClampedItem.RankStatus.sprite = itemView.RankStatus.sprite;
+                // The pinned row takes the rank-status icon of the player's own row.
+                if (data.PlayerId == MogasTourneyManager.Instance.LocalTourneyData.PlayerId)
+                    ClampedItem.RankStatus.sprite = itemView.RankStatus.sprite;
             }
             itemView.gameObject.SetActive(true);
         }

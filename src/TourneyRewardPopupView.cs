@@ -137,6 +137,7 @@ public class TourneyRewardPopupView : EverActivePopup {
         foreach(TourneyRewardView reward in RewardViewList) {
             reward.GiveChestRewrads();
         }
+        RewardViewList.Clear();
     }
 
     public void OnClose() {

@@ -18,8 +18,7 @@ public class TourneyRewardView : MonoBehaviour {
     private MeshRenderer spinMesh;
 
     /// <summary>
-    /// This is a 1-based index into Reward and it is never reset. After one run it stays at
-    /// Reward.Count + 1, so a second open gives nothing.
+    /// This is a 1-based index into Reward, reset at each opening.
     /// </summary>
     private int RewardsCounter = 1;
     
@@ -59,6 +58,7 @@ public class TourneyRewardView : MonoBehaviour {
     }
 
     IEnumerator PlayChestOpenAnimation() {
+        RewardsCounter = 1;
         yield return new WaitForSeconds(.25f);
         ChooseAnimationToPlay("Claimed");
         yield return new WaitForSeconds(1);
