@@ -23,9 +23,11 @@ public class LivesTests : World
         Assert.True(Host.RunUntil(() => Object.FindObjectOfType<BuyLifeButton>() != null, 10f));
     }
 
+    /// <summary>An object of the life shop (or the shop itself) that is shown.</summary>
     private static GameObject Shown(string name)
     {
-        return Host.AllObjects().FirstOrDefault(go => go.name == name && go.activeInHierarchy);
+        return Host.AllObjects().FirstOrDefault(go => go.name == name && go.activeInHierarchy
+            && (go.name == "LifeShop" || go.GetComponentInParent<BuyLifeUI>() != null));
     }
 
     private static string Text(string name)
