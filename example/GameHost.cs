@@ -95,7 +95,7 @@ public static class GameHost
         return pro != null ? pro.text : text != null ? text.text : null;
     }
 
-    /// <summary>Each active object under the open canvases, with its texts, images and buttons.</summary>
+    /// <summary>Each active object under the open canvases, with its texts, images and buttons; a canvas group at alpha 0 hides its objects.</summary>
     public static string Show()
     {
         var sb = new StringBuilder();
@@ -144,7 +144,8 @@ public static class GameHost
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++)
         {
-            if (t.GetChild(i).gameObject.activeSelf)
+            CanvasGroup group = t.GetChild(i).GetComponent<CanvasGroup>();
+            if (t.GetChild(i).gameObject.activeSelf && (group == null || group.alpha > 0f))
             {
                 Describe(t.GetChild(i), depth + 1, sb);
             }
