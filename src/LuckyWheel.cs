@@ -5,6 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The prize wheel. Initialize arms it with the section to stop on; a tap on its spin button turns
 /// it several full turns over SPIN_TIME seconds, slowing down, and it stops on that section.
+/// An armed wheel stays armed while its screen is closed and opened again.
 /// </summary>
 public class LuckyWheel : MonoBehaviour
 {
@@ -25,14 +26,14 @@ public class LuckyWheel : MonoBehaviour
     float startAngle;
     float endAngle;
 
-    public bool IsSpinning
-    {
-        get { return spinning; }
-    }
-
     void Awake()
     {
         spinButton.onClick.AddListener(Spin);
+    }
+
+    void OnEnable()
+    {
+        ForceButtonStatus(true);
     }
 
     public void Initialize(int section, Action tapDown, Action started, Action<int> finished)
@@ -41,16 +42,16 @@ public class LuckyWheel : MonoBehaviour
         onTapDown = tapDown;
         onStarted = started;
         onFinished = finished;
+        armed = true;
         ForceButtonStatus(true);
     }
 
     /// <summary>
-    /// Arms or disarms the spin button; a disarmed wheel ignores taps.
+    /// Lets the spin button be tapped, while the wheel is armed and still, or not.
     /// </summary>
     public void ForceButtonStatus(bool enabled)
     {
-        armed = enabled && !spinning;
-        spinButton.interactable = armed;
+        spinButton.interactable = enabled && armed && !spinning;
     }
 
     public void Spin()
@@ -59,6 +60,7 @@ public class LuckyWheel : MonoBehaviour
         {
             return;
         }
+        armed = false;
         ForceButtonStatus(false);
         onTapDown();
         spinning = true;
@@ -67,15 +69,6 @@ public class LuckyWheel : MonoBehaviour
         // Section i sits under the pointer when the wheel is turned by i sections.
         endAngle = FULL_TURNS * 360f + targetSection * (360f / SECTIONS);
         onStarted();
-    }
-
-    /// <summary>
-    /// The section under the pointer at the wheel's current angle.
-    /// </summary>
-    public int CurrentSection()
-    {
-        float angle = ((wheel.localEulerAngles.z % 360f) + 360f) % 360f;
-        return Mathf.RoundToInt(angle / (360f / SECTIONS)) % SECTIONS;
     }
 
     void Update()
