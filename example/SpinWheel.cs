@@ -34,9 +34,9 @@ public static class SpinWheel
     {
     }
 
-    private static WelrinorText Text(string name, Transform parent, string text = "")
+    private static WelrinorText Text(string name, Transform parent)
     {
-        return Make.Text(name, parent, text).gameObject.AddComponent<WelrinorText>();
+        return Make.Text(name, parent).gameObject.AddComponent<WelrinorText>();
     }
 
     /// <summary>The wheel screen: the wheel and its Spin button, the buy button with its price, the free-spin countdown and Close.</summary>
