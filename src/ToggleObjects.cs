@@ -37,9 +37,8 @@ public class ToggleObjects : MonoBehaviour
 			{
 				if (gog != null)
 				{
-					// Objects with a TweenMe are always tweened closed and never re-enabled here,
-					// even when value is false.
-					if (gog.GetComponent<TweenMe>() != null)
+					// Objects with a TweenMe are tweened closed rather than hidden at once.
+					if (value && gog.GetComponent<TweenMe>() != null)
 					{
 						gog.GetComponent<TweenMe>().Close(() =>
 						{

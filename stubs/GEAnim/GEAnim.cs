@@ -1,4 +1,4 @@
-// Stand-in for the GUI Animator package's GEAnim (a UI animation): keeps whether the element is moved in and the move times; nothing moves.
+// Stand-in for the GUI Animator package's GEAnim (a UI animation): keeps whether the element is moved in and the move-out time; nothing moves.
 using System;
 using UnityEngine;
 
@@ -8,10 +8,8 @@ public class GEAnim : MonoBehaviour
     public class Move
     {
         public float Time = 1f;
-        public float Delay;
     }
 
-    public Move m_MoveIn = new Move();
     public Move m_MoveOut = new Move();
 
     public bool IsMovedIn { get; private set; }
