@@ -92,6 +92,13 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) => Input.s_Queued.Add(key);
 
+        // Turns the device: the screen takes the given size.
+        public static void SetScreen(int width, int height)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+
         public static void Pause(bool paused) => Engine.Broadcast(false, paused);
 
         public static void Quit()

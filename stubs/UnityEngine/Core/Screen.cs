@@ -1,11 +1,11 @@
-// Stand-in for the Unity engine: a fixed portrait phone screen.
+// Stand-in for the Unity engine: a portrait phone screen, which the host may turn.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width => 1080;
+        public static int width { get; internal set; } = 1080;
 
-        public static int height => 1920;
+        public static int height { get; internal set; } = 1920;
 
         public static float dpi => 420f;
 
@@ -14,6 +14,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            width = 1080;
+            height = 1920;
             orientation = ScreenOrientation.Portrait;
             sleepTimeout = SleepTimeout.SystemSetting;
         }
