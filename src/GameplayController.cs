@@ -68,6 +68,8 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
         IsGameTouchActive = true;
         GameSceneController.Instance.ManageHud(true, true, true);
         WelrinorSingletonScene<GameplayAnimReporter>.Instance.GameStarting();
+        WelrinorSingleton<BoostManager>.Instance.MarkPreLevelBoostUsed();
+        WelrinorSingleton<BoostManager>.Instance.LevelStarted(0.25f, GameType == GameType.Normal);
     }
 
     public void OnGamePause(bool paused)

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Welrinor;
 
 /// <summary>
@@ -15,17 +16,12 @@ public class TutorialOverlay : WelrinorSingletonSafe<TutorialOverlay>
     WelrinorButtonInteractable target;
     Action onTapped;
 
-    public bool IsShowing
-    {
-        get { return target != null; }
-    }
-
     public void Show(Vector3 position, WelrinorButtonInteractable target, bool showHand, bool dimBackground, bool blockOthers, Action onTapped)
     {
         Hide();
         this.target = target;
         this.onTapped = onTapped;
-        target.AddOnClick(TargetTapped);
+        target.GetComponent<Button>().onClick.AddListener(TargetTapped);
         hand.transform.position = position;
         hand.SetActive(showHand);
         dim.SetActive(dimBackground);
@@ -36,7 +32,7 @@ public class TutorialOverlay : WelrinorSingletonSafe<TutorialOverlay>
     {
         if (target != null)
         {
-            target.RemoveOnClick(TargetTapped);
+            target.GetComponent<Button>().onClick.RemoveListener(TargetTapped);
             target = null;
         }
         hand.SetActive(false);
