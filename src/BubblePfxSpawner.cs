@@ -49,6 +49,7 @@ public class BubblePfxSpawner : WelrinorSingletonScene<BubblePfxSpawner>
 
 	public void SpawnColoredParticleEffect(int index, Vector3 spawnPosition)
 	{
+		WelrinorQuestManager.Instance.BallBursed(index + 1);
 		var particle = GetBubbleBurstParticle(spawnPosition);
 		// index must lie within the colour, texture and gradient arrays; the sound lookup alone is
 		// range checked.

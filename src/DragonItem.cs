@@ -201,6 +201,7 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
 
         if (final)
         {
+            WelrinorQuestManager.Instance.KilledDragon(me);
             PlayAnim(enemyAnimation.Die, timeScale: hitTimeScale);
             WelrinorSingletonScene<GameplayAnimReporter>.Instance.SpecialAnim(SpecialState.EnemyHit);
 

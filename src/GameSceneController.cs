@@ -373,6 +373,8 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 	public void ShowWinMenu(bool show)
 	{
 		WinMenu.SetActive(show);
+		if (show)
+			WelrinorQuestManager.Instance.LevelWon(LevelPlayerPrefs.GetStar(GlobalData.GetCurrentLevel()));
 		ManageHud(false, false, true);
 	}
 

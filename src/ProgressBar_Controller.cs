@@ -2,37 +2,17 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A fill bar showing CurValue out of MaxRange.
+/// A fill bar: CurValue is the filled part from 0 to 1 (more shows it full); MaxRange is the count the full bar stands for.
 /// </summary>
 public class ProgressBar_Controller : MonoBehaviour
 {
     public Image fill;
 
-    int maxRange = 1;
-    float curValue;
-
-    public int MaxRange
-    {
-        get { return maxRange; }
-        set
-        {
-            maxRange = value;
-            Refresh();
-        }
-    }
+    public int MaxRange { get; set; }
 
     public float CurValue
     {
-        get { return curValue; }
-        set
-        {
-            curValue = value;
-            Refresh();
-        }
-    }
-
-    void Refresh()
-    {
-        fill.fillAmount = maxRange > 0 ? Mathf.Clamp01(curValue / maxRange) : 1f;
+        get { return fill.fillAmount; }
+        set { fill.fillAmount = Mathf.Clamp01(value); }
     }
 }

@@ -21,8 +21,8 @@ public class WelrinorQuest
   /*--------------------------------------------- 
    *  Member initialization
    ---------------------------------------------*/
-  System.DateTime start;
-  System.DateTime end;
+  public System.DateTime start;
+  public System.DateTime end;
 
   public WelrinorQuest()
   {
