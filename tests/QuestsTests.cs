@@ -71,7 +71,7 @@ public class QuestsTests : World
         Assert.Equal("10", Text("RewardQuantity"));
         Assert.Equal("Gem", Shown("RewardIcon").GetComponent<Image>().sprite.name);
         Assert.Equal("Ends in ", Text("Footer"));
-        Assert.InRange(TimeSpan.Parse(Text("QuestTime")), Quest.GetTimeRemaining() - TimeSpan.FromSeconds(2), Quest.GetTimeRemaining());
+        Assert.Equal(Quest.GetTimeRemaining().ToWelrinorString(), Text("QuestTime"));
         Assert.Null(Shown("ClaimButton"));
 
         Assert.True(GameHost.Tap("QuestInfo1"));
