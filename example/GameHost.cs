@@ -141,6 +141,11 @@ public static class GameHost
         {
             sb.Append(button.IsInteractable() ? " [button]" : " [button, not interactable]");
         }
+        AudioSource audio = go.GetComponent<AudioSource>();
+        if (audio != null && audio.clip != null)
+        {
+            sb.Append(" clip=").Append(audio.clip.name).Append(audio.isPlaying ? " playing" : " stopped").Append(" volume=").Append(audio.volume.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+        }
         sb.AppendLine();
         for (int i = 0; i < t.childCount; i++)
         {

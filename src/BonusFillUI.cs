@@ -63,9 +63,7 @@ public class BonusFillUI : MonoBehaviour
             if(bonusEvent != TimelyEventsManager.BonusEvents.None)//thisBonus cannot be none
             {
                 fireTime = TimelyEventsManager.BonusEventInfo[(int)bonusEvent].nextTime;
-                // Converts refreshDelayInSeconds into the full period as if it were hours; for
-                // example, 2 gives 7200 seconds.
-                totalSeconds = TimelyEventsManager.BonusEventInfo[(int)bonusEvent].refreshDelayInSeconds * 60 * 60;// hours between drops
+                totalSeconds = TimelyEventsManager.BonusEventInfo[(int)bonusEvent].refreshDelayInSeconds;
             }
             if(totalSeconds < 0)
             {
@@ -91,7 +89,7 @@ public class BonusFillUI : MonoBehaviour
 		{
             // Seconds left until the bonus fires, measured against the unbiased clock; zero or
             // less means the bonus is ready.
-            fill = (float)fireTime.Subtract(UnbiasedTime.Instance.UtcNow()).TotalSeconds;
+            fill = (float)fireTime.Subtract(UnbiasedTime.Instance.Now()).TotalSeconds;
 		}
 
         if(fill > 0)

@@ -68,6 +68,10 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
         IsGameTouchActive = true;
         GameSceneController.Instance.ManageHud(true, true, true);
         WelrinorSingletonScene<GameplayAnimReporter>.Instance.GameStarting();
+        if (WelrinorSingletonSafe<BgMusicManager>.HasInstance)
+        {
+            WelrinorSingletonSafe<BgMusicManager>.Instance.PlayGameClip(WelrinorSingleton<ResourceLoader>.Instance.GetAudio("InGame_1"));
+        }
     }
 
     public void OnGamePause(bool paused)

@@ -91,13 +91,9 @@ public class TimelyEventsManager
 		ResetTime((int)eventName);	
 	}
 
-	/// <summary>
-	/// Writes to the field directly, so BonusEventInfo must have been read at least once first, or
-	/// this throws NullReferenceException.
-	/// </summary>
 	public static void ResetTime(int index)
 	{
-		bonusEventInfo[index].nextTime = UnbiasedTime.Instance.Now().AddSeconds(bonusEventInfo[index].refreshDelayInSeconds);
+		BonusEventInfo[index].nextTime = UnbiasedTime.Instance.Now().AddSeconds(bonusEventInfo[index].refreshDelayInSeconds);
 		if (bonusEventInfo[index].key != null)
 		{
 			ObscuredPrefs.SetString(bonusEventInfo[index].key, bonusEventInfo[index].nextTime.ToString());

@@ -10,7 +10,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static void SetInt(string key, int value) => PlayerPrefs.SetInt(key, value);
         public static float GetFloat(string key, float defaultValue = 0f) => PlayerPrefs.GetFloat(key, defaultValue);
         public static void SetFloat(string key, float value) => PlayerPrefs.SetFloat(key, value);
-        public static string GetString(string key, string defaultValue = "") => PlayerPrefs.GetString(key, defaultValue);
+        public static string GetString(string key, string defaultValue = "") => PlayerPrefs.GetString(key ?? "", defaultValue);
         public static void SetString(string key, string value) => PlayerPrefs.SetString(key, value);
         public static bool GetBool(string key, bool defaultValue = false) => PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
         public static void SetBool(string key, bool value) => PlayerPrefs.SetInt(key, value ? 1 : 0);
