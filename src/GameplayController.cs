@@ -70,6 +70,10 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
         WelrinorSingletonScene<GameplayAnimReporter>.Instance.GameStarting();
         WelrinorSingleton<BoostManager>.Instance.MarkPreLevelBoostUsed();
         WelrinorSingleton<BoostManager>.Instance.LevelStarted(0.25f, GameType == GameType.Normal);
+        if (WelrinorSingletonSafe<BgMusicManager>.HasInstance)
+        {
+            WelrinorSingletonSafe<BgMusicManager>.Instance.PlayGameClip(WelrinorSingleton<ResourceLoader>.Instance.GetAudio("InGame_1"));
+        }
     }
 
     public void OnGamePause(bool paused)
