@@ -136,6 +136,7 @@ public static class GameHost
         {
             sb.Append(" image=").Append(image.sprite.name);
         }
+        sb.Append(go.GetComponent<Spine.Unity.SkeletonAnimation>()?.AnimationName is string animation ? " animation=" + animation : "");
         Button button = go.GetComponent<Button>();
         if (button != null)
         {

@@ -116,6 +116,7 @@ public class CharacterItem : MonoBehaviour, IGameplayAnim {
         // end position.
         if (LevelSelectController.IsSecondWitchAttack) {
             transform.localPosition = endPosition;
+            gameObject.SetActive(true);
             PlayNormal();
         } else {
             gameObject.SetActive(true);

@@ -12,7 +12,7 @@ public class CharacterItemSpawner : MonoBehaviour {
         }
         GameObject charObj = Instantiate(Welrinor.WelrinorSingleton<ResourceLoader>.Instance.GetObj(GetPath(), true));
         charObj.transform.SetParent(transform, false);
-        item = charObj.GetComponentInChildren<CharacterItem>();
+        item = charObj.GetComponentInChildren<CharacterItem>(true);
         if (item == null) {
             // A prefab without a CharacterItem gets a new one, so the result is never null.
             item = charObj.AddComponent<CharacterItem>();

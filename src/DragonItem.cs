@@ -351,8 +351,8 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
         else
         {
             Debug.LogError(string.Format("Either Animation name {0} is not valid or spineAnimationState is null", animName));
-            // Falls back to idle. If idle itself is invalid, this recursion never ends.
-            PlayAnim(enemyAnimation.Idle);
+            // Falls back to idle, unless idle itself is the invalid one.
+            if (animName != enemyAnimation.Idle) PlayAnim(enemyAnimation.Idle);
         }
     }
 

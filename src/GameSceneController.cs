@@ -373,6 +373,7 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 	public void ShowWinMenu(bool show)
 	{
 		WinMenu.SetActive(show);
+		if (show) GameplayController.Instance.LevelEnded();
 		ManageHud(false, false, true);
 	}
 

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using Welrinor;
 
 /// <summary>
-/// Passes what happens in the level on to the animated figures registered with it.
+/// Spawns the figures of the level (the selected character, and the level's dragon on a dragon
+/// level) and passes what happens in the level on to them.
 /// </summary>
 public class GameplayAnimReporter : WelrinorSingletonScene<GameplayAnimReporter>
 {
@@ -12,7 +13,7 @@ public class GameplayAnimReporter : WelrinorSingletonScene<GameplayAnimReporter>
     /// </summary>
     public const int TENSION_BALLS = 5;
 
-    private readonly List<IGameplayAnim> listeners = new List<IGameplayAnim>();
+    private readonly List<IGameplayAnim> figures = new List<IGameplayAnim>();
 
     public bool IsTension
     {
@@ -27,38 +28,37 @@ public class GameplayAnimReporter : WelrinorSingletonScene<GameplayAnimReporter>
         }
     }
 
-    public void Register(IGameplayAnim listener)
+    private void Start()
     {
-        if (!listeners.Contains(listener))
+        figures.Add(LevelCharacterManager.Instance.selectedCharacter.Spawn());
+        if (!GlobalData.IsDragonLevel())
         {
-            listeners.Add(listener);
+            return;
+        }
+        // Every 100th level is the boss's, every other 50th the mini boss's, the rest the minion's.
+        EnemyTheme dragon = GlobalData.IsDragonDoubleBossLevel() ? EnemyTheme.Boss
+            : GlobalData.IsDragonMiniBossLevel() ? EnemyTheme.Minion_Second : EnemyTheme.Minion_First;
+        foreach (DragonItemSpawner spawner in FindObjectsOfType<DragonItemSpawner>())
+        {
+            if (spawner.me == dragon)
+            {
+                figures.Add(spawner.Spawn());
+            }
         }
     }
 
-    public void Unregister(IGameplayAnim listener)
-    {
-        listeners.Remove(listener);
-    }
-
     public void GameStarting() { Report(a => a.GameStarting()); }
-    public void Throw() { Report(a => a.Throw()); }
-    public void BirdLanded(bool final) { Report(a => a.BirdLanded(final)); }
-    public void Normal() { Report(a => a.Normal()); }
-    public void Win() { Report(a => a.Win()); }
-    public void WinOver() { Report(a => a.WinOver()); }
-    public void Lose() { Report(a => a.Lose()); }
     public void Continue() { Report(a => a.Continue()); }
     public void GameOver() { Report(a => a.GameOver()); }
-    public void Aim() { Report(a => a.Aim()); }
     public void SpecialAnim(SpecialState specialState) { Report(a => a.Special(specialState)); }
 
     private void Report(Action<IGameplayAnim> report)
     {
-        // Figures destroyed since they registered are dropped.
-        listeners.RemoveAll(l => l is UnityEngine.Object o && o == null);
-        foreach (IGameplayAnim listener in listeners.ToArray())
+        // Figures destroyed since they were spawned are dropped.
+        figures.RemoveAll(f => (UnityEngine.Object)f == null);
+        foreach (IGameplayAnim figure in figures.ToArray())
         {
-            report(listener);
+            report(figure);
         }
     }
 }

@@ -39,6 +39,8 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
     private bool hasPlusBalls;
     private bool hasSplash;
     private bool hasBonusWaitingBubble;
+    private GlobalData.LevelConfigData config;
+    private int ballsGiven;
 
     public LoadedBubble _loadedBubble { get; private set; }
     public bool IsGameTouchActive { get; set; }
@@ -53,14 +55,20 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
     }
 
     /// <summary>
-    /// The level starts with the balls of its configuration and a bubble loaded; play and the HUD
-    /// begin a frame later, once the scene has started.
+    /// The level starts with the balls of its configuration, plus or minus those the difficulty
+    /// profile gives, and a bubble loaded; play and the HUD begin a frame later, once the scene has
+    /// started.
     /// </summary>
     private IEnumerator Start()
     {
-        GlobalData.LevelConfigData config;
         // Neverland levels have no configuration entry: they start without a ball count.
         remainBubbleShoot = GlobalData.LevelConfigDataMap.TryGetValue(GlobalData.GetCurrentLevel(), out config) ? config.Balls : 0;
+        WelrinorDifficultyProfiling.Instance.Initialize();
+        if (config != null)
+        {
+            remainBubbleShoot += WelrinorDifficultyProfiling.Instance.GetProfilingBalls(config.AverageBalls);
+        }
+        ballsGiven = remainBubbleShoot;
         LoadBubble();
         yield return null;
         allLoadingDone = true;
@@ -84,6 +92,7 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
     public void AddMoreBall(int count, bool loadBubble)
     {
         remainBubbleShoot += count;
+        ballsGiven += count;
         if (loadBubble)
         {
             LoadBubble();
@@ -111,8 +120,20 @@ public class GameplayController : WelrinorSingletonScene<GameplayController>
         canPlayNextLevel = false;
         IsGameTouchActive = false;
         _loadedBubble = null;
+        LevelEnded();
         WelrinorSingletonScene<GameplayAnimReporter>.Instance.GameOver();
         GameSceneController.Instance.ShowLoseMenu(true);
+    }
+
+    /// <summary>
+    /// The balls used in the level, won or lost, go to the difficulty profile.
+    /// </summary>
+    public void LevelEnded()
+    {
+        if (config != null)
+        {
+            WelrinorDifficultyProfiling.Instance.AddCurrentLevelSkill(config.AverageBalls, ballsGiven - remainBubbleShoot);
+        }
     }
 
     public bool HasLoadedBubble()

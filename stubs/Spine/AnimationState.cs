@@ -22,8 +22,10 @@ namespace Spine
 
         public event TrackEntryDelegate Complete;
 
-        // Keyed Spine events come from the skeleton data, which the stand-in does not hold, so this is never raised.
+        // The stand-in's data keys no events: RaiseEvent raises one when the host or a test asks.
         public event TrackEntryEventDelegate Event;
+
+        public void RaiseEvent(int trackIndex, string eventName) => Event?.Invoke(GetCurrent(trackIndex), new Event(new EventData(eventName)));
 
         public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out TrackEntry entry) ? entry : null;
 

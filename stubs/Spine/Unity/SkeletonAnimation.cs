@@ -6,6 +6,9 @@ namespace Spine.Unity
     public class SkeletonAnimation : SkeletonRenderer
     {
         public AnimationState state;
+        // The animation the inspector sets on track 0 from the start.
+        [SerializeField] string _animationName;
+        public bool loop;
 
         public AnimationState AnimationState
         {
@@ -26,6 +29,10 @@ namespace Spine.Unity
             }
             base.Initialize(overwrite);
             state = new AnimationState(skeletonDataAsset);
+            if (!string.IsNullOrEmpty(_animationName))
+            {
+                state.SetAnimation(0, _animationName, loop);
+            }
         }
 
         public bool IsValidAnimation(string animationName) => SkeletonDataAsset.FindAnimation(skeletonDataAsset, animationName) != null;
