@@ -87,7 +87,6 @@ namespace Spine
                 if (complete)
                 {
                     entry.completed = true;
-                    entry.RaiseComplete();
                     Complete?.Invoke(entry);
                 }
                 TrackEntry next = entry.next;

@@ -18,9 +18,5 @@ namespace Spine
         }
 
         public float TrackTime { get; internal set; }
-
-        public event AnimationState.TrackEntryDelegate Complete;
-
-        internal void RaiseComplete() => Complete?.Invoke(this);
     }
 }
