@@ -374,7 +374,10 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 	{
 		WinMenu.SetActive(show);
 		if (show)
+		{
 			WelrinorQuestManager.Instance.LevelWon(LevelPlayerPrefs.GetStar(GlobalData.GetCurrentLevel()));
+			GameplayController.Instance.LevelEnded();
+		}
 		ManageHud(false, false, true);
 	}
 
