@@ -72,7 +72,7 @@ public static class GameHost
         Host.Run(0.5f);
     }
 
-    /// <summary>Clicks the active, interactable button whose object is named name, as a touch would.</summary>
+    /// <summary>Clicks the active, interactable button whose object is named name, as a touch would: the event system logs a handler's exception and the game goes on.</summary>
     public static bool Tap(string name)
     {
         var buttons = Host.AllObjects().Select(go => go.GetComponent<Button>())
@@ -82,7 +82,14 @@ public static class GameHost
         {
             return false;
         }
-        button.onClick.Invoke();
+        try
+        {
+            button.onClick.Invoke();
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+        }
         Host.Run(0.5f);
         return true;
     }

@@ -13,16 +13,22 @@ public class TourneyButton : CancelAutoPlayButton
 
     private bool rewardShown;
 
-    void Start()
-    {
-        CheckTourneyStatus();
-    }
-
     /// <summary>Asks the server for the tournament again and lets the button work only while one is on.</summary>
-    public void CheckTourneyStatus()
+    void Start()
     {
         MogasTourneyManager.Instance.RefreshTourney();
         IsInteractable = MogasTourneyManager.Instance.IsTourneyEnable;
+    }
+
+    /// <summary>
+    /// The welcome popup's Enter: the player joins, and the tournament opens on the league board
+    /// under the name popup that follows.
+    /// </summary>
+    public void CheckTourneyStatus()
+    {
+        MogasTourneyManager.Instance.Enter();
+        Start();
+        ShowLeague();
     }
 
     void Update()
@@ -45,6 +51,11 @@ public class TourneyButton : CancelAutoPlayButton
             WelcomePopup.Show();
             return;
         }
+        ShowLeague();
+    }
+
+    private void ShowLeague()
+    {
         TourneyPopup.Show();
         TourneyPopup.OnLeagueButtonClick();
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
+using Welrinor.Mogas.API;
 
 /// <summary>
 /// Drives the tournament popup's tabs: swipe or tap picks a tab, and the scroll snap, highlight,
@@ -165,9 +166,12 @@ public class TourneyUITransitions : MonoBehaviour
         RewardTextInfo.SetActive(true);
     }
 
+    /// <summary>Opens the last season's chests, unless they were already collected.</summary>
     public void CollectReward()
     {
-        this.TourneyRewardPopupView.Show();
+        TourneyData data = MogasTourneyManager.Instance.LocalTourneyData;
+        if (data.PreviousTourneyPlayerReward != null && !data.IsPreviousRewardCollected)
+            this.TourneyRewardPopupView.Show();
     }
 
     #endregion

@@ -43,15 +43,50 @@ public class TourneyTests : World
         return new LeaderboardTuple { PlayerId = id, Score = score, Country = "in", PlayerData = new PlayerData(1, id) };
     }
 
-    [Fact]
-    public void TourneyButtonOpensTheLeagueBoardSortedWithThePlayersRowPinned()
+    /// <summary>A new player's first tap: the welcome popup, its Enter and the name popup's OK.</summary>
+    private static void Enter()
     {
+        Assert.True(GameHost.Tap("TourneyButton"));
+        Assert.True(GameHost.Tap("EnterButton"));
+        Assert.True(GameHost.Tap("ConfirmNameButton"));
+    }
+
+    [Fact]
+    public void TheWelcomeComesFirstForANewPlayerOnly()
+    {
+        var welcome = UnityEngine.Object.FindObjectOfType<TourneyWelcomPopupView>();
+        var names = UnityEngine.Object.FindObjectOfType<NameChangeView>();
+        Host.Run(10f);
+        Assert.True(GameHost.Tap("TourneyButton"));
+        Assert.True(Shown(welcome));
+        Assert.False(Shown(popup));
+        Assert.Null(MogasTourneyManager.Instance.LocalTourneyData.OnGoingTourneyId);
+
+        Assert.True(GameHost.Tap("EnterButton"));
+
+        Assert.True(Shown(names));
+        Assert.False(Shown(welcome));
+        Assert.Equal("TestPlayer42", names.NameText.Get());
+        Assert.Equal("T1", MogasTourneyManager.Instance.LocalTourneyData.OnGoingTourneyId);
+        Assert.True(GameHost.Tap("ConfirmNameButton"));
+        Host.Quit();
+
+        StartGame();
+        Assert.True(GameHost.Tap("PlayButton"));
+        Host.Run(1f);
+        Assert.True(GameHost.Tap("TourneyButton"));
+        Assert.False(Shown(UnityEngine.Object.FindObjectOfType<TourneyWelcomPopupView>()));
+        Assert.True(Shown(UnityEngine.Object.FindObjectOfType<TourneyPopup>()));
+    }
+
+    [Fact]
+    public void EnterOpensTheLeagueBoardSortedWithThePlayersRowPinned()
+    {
+        Enter();
+
         TourneyData data = MogasTourneyManager.Instance.LocalTourneyData;
         Assert.Equal("T1", data.OnGoingTourneyId);
         Assert.Contains(data.OnGoingTourneyLeagueId, new[] { "1", "2" });
-
-        Assert.True(GameHost.Tap("TourneyButton"));
-
         Assert.True(Shown(popup));
         Assert.Equal("League", popup.TourneyHeader.Get());
         List<TourneyItemView> rows = Rows(popup.LeagueParent);
@@ -74,6 +109,7 @@ public class TourneyTests : World
     [Fact]
     public void PinnedRowFollowsThePlayersRankAndItsMove()
     {
+        Enter();
         Answer(new TourneyResponse { lbLeague = new List<LeaderboardTuple> { Tuple("$$", 10), Tuple("a", 20), Tuple("b", 30) } });
         Assert.Equal("3", popup.ClampedItem.Rank.Get());
 
@@ -87,10 +123,12 @@ public class TourneyTests : World
     }
 
     [Fact]
-    public void TimerEndsTheTourneyAndTheRewardPopupShowsItsResult()
+    public void TimerEndsTheTourneyAndItsRewardIsGivenOnce()
     {
         int ended = 0;
         TourneyTimer.TourneyEnded += () => ended++;
+        Enter();
+        Assert.True(GameHost.Tap("CloseButton"));
         Host.Run(100f);
         Assert.Equal(0, ended);
         Assert.False(Shown(rewards));
@@ -104,6 +142,14 @@ public class TourneyTests : World
         Assert.Equal("12", rewards.LeagueRank.Get());
         Assert.Null(MogasTourneyManager.Instance.LocalTourneyData.OnGoingTourneyId);
         Assert.Equal(16, MogasTourneyManager.Instance.GetLastSeasonLeaderboard().Count);
+
+        int gems = ItemManager.Gems;
+        Assert.True(GameHost.Tap("CloseRewardButton"));
+        Assert.Equal(gems + 30, ItemManager.Gems);
+        Assert.True(GameHost.Tap("TourneyButton"));
+        Assert.True(GameHost.Tap("CollectRewardButton"));
+        Assert.False(Shown(rewards));
+        Assert.Equal(gems + 30, ItemManager.Gems);
     }
 
     private void ShowReward()
@@ -135,20 +181,5 @@ public class TourneyTests : World
         Host.Run(5f);
         Assert.True(GameHost.Tap("CloseRewardButton"));
         Assert.Equal(gems + 70, ItemManager.Gems);
-    }
-
-    [Fact]
-    public void WelcomeEnterOpensTheNamePopup()
-    {
-        var welcome = UnityEngine.Object.FindObjectOfType<TourneyWelcomPopupView>();
-        welcome.Show();
-        Host.Run(0.5f);
-
-        Assert.True(GameHost.Tap("EnterButton"));
-
-        var names = UnityEngine.Object.FindObjectOfType<NameChangeView>();
-        Assert.True(Shown(names));
-        Assert.False(Shown(welcome));
-        Assert.Equal("TestPlayer42", names.NameText.Get());
     }
 }

@@ -41,6 +41,7 @@ namespace Welrinor.Mogas.API
         private readonly Dictionary<TourneyType, List<LeaderboardTuple>> boards = new Dictionary<TourneyType, List<LeaderboardTuple>>();
         private readonly Dictionary<TourneyType, Dictionary<string, int>> ranks = new Dictionary<TourneyType, Dictionary<string, int>>();
         private readonly Dictionary<TourneyType, Dictionary<string, int>> previousRanks = new Dictionary<TourneyType, Dictionary<string, int>>();
+        private bool entered;
         private string joiningTourneyId;
         private string endingTourneyId;
         private DateTime nextRefresh = DateTime.MinValue;
@@ -162,13 +163,25 @@ namespace Welrinor.Mogas.API
             }
         }
 
+        /// <summary>The welcome popup's Enter: a new player takes part from then on.</summary>
+        public void Enter()
+        {
+            entered = true;
+            JoinIfNeeded();
+        }
+
         /// <summary>
         /// Registers the player in the running tournament, once per tournament (RefreshTourney
-        /// allows another try), and asks for the league it was placed in.
+        /// allows another try), and asks for the league it was placed in. A player joins once
+        /// entered; after a season, the next one by itself.
         /// </summary>
         private void JoinIfNeeded()
         {
             ActiveTourneyInfo tourney = ActiveTourney;
+            if (!entered && PreviousLocalTourneyData == null)
+            {
+                return;
+            }
             if (LocalTourneyData.OnGoingTourneyId != null || tourney == null || joiningTourneyId == tourney.TourneyId)
             {
                 return;
