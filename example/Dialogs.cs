@@ -55,6 +55,7 @@ public static class Dialogs
         GameObject go = Panel("Dialog");
         var ui = go.AddComponent<WelrinorDialogUI>();
         ui.Button = Host.GetPrefab("Dialogs/DialogButton");
+        ui.buttonPrefab = ui.Button.GetComponent<WelrinorDialogButton>();
         ui.buttonParent = Make.Object("Buttons", go.transform).transform;
         ui.closeButton = CloseButton(go.transform, ui.ButtonClicked);
         return go;

@@ -22,6 +22,7 @@ public static class GameHost
         Out = output ?? TextWriter.Null;
         Host.Reset(dataPath);
         Host.SystemLanguage = language;
+        Host.Identifier = Communicator.BUNDLE_ID;
         if (unlockedLevel > 0)
         {
             LevelPlayerPrefs.SetUnlock(unlockedLevel);

@@ -20,7 +20,7 @@ public static class GameScene
         var top = Make.Add<TweenMe>("TopPanel", canvas.transform);
         Dialogs.Set(scene, "topPanel", top);
         Dialogs.Set(scene, "topHeaderCG", top.gameObject.AddComponent<CanvasGroup>());
-        Make.Text("Lives", top.transform, ItemManager.Lifes + "/" + ItemManager.CapOfLife);
+        Lives.Counter(top.transform);
         Dialogs.Set(scene, "scoreObj", Make.Object("Score", top.transform));
         Dialogs.Set(scene, "birdCountObj", Make.Object("BirdCount", top.transform));
         Dialogs.Set(Make.Add<GameTypeObject>("NeverlandTasks", top.transform), "gameType", GameType.Infinte);

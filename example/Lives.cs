@@ -27,8 +27,14 @@ public static class Lives
     {
         BuyLifeButton button = Make.Button("BuyLifeButton", canvas).gameObject.AddComponent<BuyLifeButton>();
         button.pivot = WelrinorPivot.TopLeft;
-        Follow(Make.Text("Lives", button.transform), () => ItemManager.Lifes + "/" + ItemManager.CapOfLife);
+        Counter(button.transform);
         Follow(Make.Text("Gems", canvas), () => ItemManager.Gems.ToString());
+    }
+
+    /// <summary>The lives counter of the map's life button and of the game's HUD.</summary>
+    public static void Counter(Transform parent)
+    {
+        Follow(Make.Text("Lives", parent), () => ItemManager.Lifes + "/" + ItemManager.CapOfLife);
     }
 
     public static void AddToGame(Transform canvas)

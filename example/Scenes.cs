@@ -11,7 +11,7 @@ public static class Scenes
     /// <summary>The parts of the game that add their own objects to the scenes.</summary>
     private static readonly Type[] Features =
     {
-        typeof(Audio), typeof(Shop), typeof(Promo), typeof(Lives), typeof(SpinWheel), typeof(Quests),
+        typeof(Audio), typeof(Lives), typeof(Shop), typeof(Promo), typeof(SpinWheel), typeof(Quests),
         typeof(Tourney), typeof(Themes), typeof(Boosts), typeof(Figures), typeof(Components),
     };
 

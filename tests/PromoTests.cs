@@ -83,7 +83,7 @@ public class PromoTests : World
         GoToMap();
 
         Assert.True(GameHost.Tap("RateMeButton"));
-        Assert.Equal(new[] { "market://details?id=" + Application.identifier }, Host.OpenedUrls);
+        Assert.Equal(new[] { "market://details?id=" + Communicator.BUNDLE_ID }, Host.OpenedUrls);
 
         StartGame();
         GoToMap();

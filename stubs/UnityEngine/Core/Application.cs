@@ -23,7 +23,8 @@ namespace UnityEngine
 
         public static string version => "1.0";
 
-        public static string identifier => "com.welrinor.game";
+        /// <summary>The player setting of the app's id, which the host sets.</summary>
+        public static string identifier => Host.Identifier;
 
         public static SystemLanguage systemLanguage => Host.SystemLanguage;
 

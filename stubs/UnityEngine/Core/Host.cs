@@ -10,6 +10,9 @@ namespace UnityEngine
     {
         public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
 
+        /// <summary>The app's id, a player setting of the build.</summary>
+        public static string Identifier { get; set; }
+
         public static List<string> OpenedUrls { get; } = new List<string>();
 
         // True once the game (Application.Quit) or the host (Quit) ended the application.
