@@ -178,6 +178,13 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
                     finishedPositioning = FinishedMoveSquirrelIcon;
                     if(finishedPositioning)
                     {
+                        // The popup shows what the new level opens; each ToUnlock call answers None when it opens nothing.
+                        UnlockManager unlocks = WelrinorSingleton<UnlockManager>.Instance;
+                        if (unlocks.IsAnyAnimalUnlocking(NewUnlockedLevel)) UnlockUI.Instance.UnlockAnimal(unlocks.ToUnlockAnimal(NewUnlockedLevel, true), WelrinorPivot.None, true);
+                        if (unlocks.IsAnyBoostUnlocking(NewUnlockedLevel)) UnlockUI.Instance.UnlockBoost(unlocks.ToUnlockBoost(NewUnlockedLevel, true), WelrinorPivot.None, true);
+                        if (unlocks.ToUnlockCharacterTheme(NewUnlockedLevel, true) != CharacterTheme.None) UnlockUI.Instance.UnlockCharacterTheme(unlocks.ToUnlockCharacterTheme(NewUnlockedLevel, true), WelrinorPivot.None, true);
+                        if (unlocks.ToUnlockDragonTheme(NewUnlockedLevel, true) != EnemyTheme.None) UnlockUI.Instance.UnlockDragonTheme(unlocks.ToUnlockDragonTheme(NewUnlockedLevel, true), WelrinorPivot.None, true);
+                        if (unlocks.ToUnlockBabyBirdTheme(NewUnlockedLevel, true) != RescueBirdTheme.None) UnlockUI.Instance.UnlockBabyBirdTheme(unlocks.ToUnlockBabyBirdTheme(NewUnlockedLevel, true), WelrinorPivot.None, true);
                         LastVisit = NewUnlockedLevel;
                         NewUnlockedLevel = -1;
                     }

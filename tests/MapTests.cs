@@ -104,4 +104,28 @@ public class MapTests : World
         Assert.Equal(2, LevelSelectController.LastVisit);
         Assert.Equal(-1, LevelSelectController.NewUnlockedLevel);
     }
+
+    [Fact]
+    public void ReachedLevelShowsWhatItOpensInTheUnlockPopupAndALevelOpeningNothingShowsNone()
+    {
+        GameHost.Start(SaveDir, null, SystemLanguage.English, 43);
+        GoToMap();
+        foreach (int level in new[] { 43, 44 })
+        {
+            Assert.True(GameHost.Tap("Level" + level));
+            Assert.True(GameHost.Tap("PlayLevelButton"));
+            Assert.True(Host.RunUntil(() => Host.ActiveSceneIndex == Constants.Levels.GAME, 5f));
+            // What a won level leaves for the map.
+            LevelPlayerPrefs.SetScore(level, THREE_STARS);
+            LevelPlayerPrefs.SetUnlock(level + 1);
+            LevelSelectController.NewUnlockedLevel = level + 1;
+            LevelSelectController.NeedUpdateMoveSquirrelIcon = true;
+            GameSceneController.Instance.ShowWinMenu(true);
+            Assert.True(GameHost.Tap("WinMapButton"));
+            Assert.True(Host.RunUntil(() => Host.ActiveSceneIndex == Constants.Levels.MAP && LevelSelectController.NewUnlockedLevel == -1, 10f));
+            Assert.Equal(level == 44, UnlockUI.Instance.myTweener.gameObject.activeInHierarchy);
+        }
+        Assert.Equal("Unlocked", UnlockUI.Instance.titleText.Get());
+        Assert.Equal("Character 2", UnlockUI.Instance.descriptionText.Get());
+    }
 }
