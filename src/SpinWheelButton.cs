@@ -51,10 +51,11 @@ public class SpinWheelButton : CancelAutoPlayButton {
 	}
 
 	private void CheckAddSpin () {
-		// Grants the daily free spin from the map and restarts the 24-hour timer before the wheel
-		// screen is ever opened.
+		// Grants the daily free spin from the map, restarts the 24-hour timer and resets the buy
+		// price before the wheel screen is ever opened.
 		if(WelrinorSingleton<ItemManager>.Instance.CanRewardSpinWheel() && WelrinorSingleton<WelrinorEventManager>.Instance.IsReady(SpinWheelUI.MY_EVENT_KEY)) {
 			WelrinorSingleton<WelrinorEventManager>.Instance.ResetRegisterEventHours(SpinWheelUI.MY_EVENT_KEY, SpinWheelUI.MY_EVENT_HOURS);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(SpinWheelUI.BUY_INDEX_KEY, 0);
 			WelrinorSingleton<ItemManager>.Instance.AddSpin(1, true);
 		}
 	}

@@ -40,7 +40,7 @@ public class SpinWheelUI : WelrinorUpdater {
 	/// <summary>
 	/// Stores the number of spins bought since the last free spin, which selects the next price.
 	/// </summary>
-	const string BUY_INDEX_KEY = "SpinWheelUI.buyIndex";
+	public const string BUY_INDEX_KEY = "SpinWheelUI.buyIndex";
 	bool isWheelSpinning;
 
 	float configAdjustFactor = 1f;

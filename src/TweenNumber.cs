@@ -1,11 +1,13 @@
 public class TweenNumber : WelrinorText
 {
+    private int num;
+
     private void OnEnable()
     {
-        var num = 0;
-        // Counts up from 0 to the number already in the text; non-numeric, zero or negative text
-        // is left alone.
-        if (int.TryParse(Get(), out num) && num > 0)
+        // Counts up from 0 to the number in the text at the first enable, kept so a later enable
+        // counts to it again rather than to the half-counted text; non-numeric, zero or negative
+        // text is left alone.
+        if (num > 0 || int.TryParse(Get(), out num) && num > 0)
         {
             LeanTween.value(gameObject, (val) => { Set(((int) (val)).ToString()); }, 0, num, GetTweenTime(num));
         }

@@ -66,14 +66,16 @@ public class ComponentsTests : World
         Assert.True(tweened.activeSelf);
     }
 
-    [Fact]
-    public void HighScoreCountsUpToTheSavedScore()
+    [Theory]
+    [InlineData(200)]
+    [InlineData(21000)]
+    public void HighScoreCountsUpToTheSavedScore(int score)
     {
-        ObscuredPrefs.SetLong(ScoreManager.HIGH_SCORE_PP, 21000);
+        ObscuredPrefs.SetLong(ScoreManager.HIGH_SCORE_PP, score);
         StartGame();
-        Assert.InRange(int.Parse(MenuText("HighScore")), 0, 20999);
+        Assert.InRange(int.Parse(MenuText("HighScore")), 0, score - 1);
         Host.Run(3f);
-        Assert.Equal("21000", MenuText("HighScore"));
+        Assert.Equal(score.ToString(), MenuText("HighScore"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using AppConfig_;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Welrinor;
 using Xunit;
 
@@ -66,6 +67,16 @@ public class SpinWheelTests : World
         ReloadMap();
         Assert.Equal(1, ItemManager.Spins);
         Assert.False(WelrinorEventManager.Instance.IsReady(SpinWheelUI.MY_EVENT_KEY));
+    }
+
+    [Fact]
+    public void MapsFreeSpinBringsThePriceBackToItsFirstStep()
+    {
+        ObscuredPrefs.SetInt(SpinWheelUI.BUY_INDEX_KEY, 3);
+        StartAtMap(15);
+        SpinWheelUI ui = OpenWheel();
+        Spin(ui);
+        Assert.Equal("15", ui.buySpinPrice.Get());
     }
 
     [Fact]
