@@ -14,7 +14,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         }
 
         public static implicit operator ObscuredInt(int value) => new ObscuredInt(value);
-        public static implicit operator int(ObscuredInt obscured) => obscured.value;
 
         public bool Equals(ObscuredInt other) => Equals(value, other.value);
         public override bool Equals(object obj) => obj is ObscuredInt other && Equals(other);

@@ -1,4 +1,4 @@
-// Stand-in for CodeStage Anti-Cheat's ObscuredPrefs: stores plain values through PlayerPrefs (longs as text, bools as 0/1).
+// Stand-in for CodeStage Anti-Cheat's ObscuredPrefs: stores plain values through PlayerPrefs (longs as text).
 using System.Globalization;
 using UnityEngine;
 
@@ -8,14 +8,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     {
         public static int GetInt(string key, int defaultValue = 0) => PlayerPrefs.GetInt(key, defaultValue);
         public static void SetInt(string key, int value) => PlayerPrefs.SetInt(key, value);
-        public static float GetFloat(string key, float defaultValue = 0f) => PlayerPrefs.GetFloat(key, defaultValue);
-        public static void SetFloat(string key, float value) => PlayerPrefs.SetFloat(key, value);
         public static string GetString(string key, string defaultValue = "") => PlayerPrefs.GetString(key ?? "", defaultValue);
         public static void SetString(string key, string value) => PlayerPrefs.SetString(key, value);
-        public static bool GetBool(string key, bool defaultValue = false) => PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
-        public static void SetBool(string key, bool value) => PlayerPrefs.SetInt(key, value ? 1 : 0);
         public static bool HasKey(string key) => PlayerPrefs.HasKey(key);
-        public static void DeleteKey(string key) => PlayerPrefs.DeleteKey(key);
 
         public static long GetLong(string key, long defaultValue = 0)
         {

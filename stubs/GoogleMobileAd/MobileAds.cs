@@ -1,13 +1,7 @@
-// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api; ads service): keeps the app id it was started with.
+// Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api; ads service): src only imports the namespace.
 namespace GoogleMobileAds.Api
 {
-    public static class MobileAds
+    static class MobileAds
     {
-        public static string AppId { get; private set; }
-
-        public static void Initialize(string appId)
-        {
-            AppId = appId;
-        }
     }
 }

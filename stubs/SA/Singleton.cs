@@ -23,8 +23,6 @@ namespace SA.Common.Pattern
             }
         }
 
-        public static bool HasInstance => instance != null;
-
         protected virtual void Awake()
         {
             DontDestroyOnLoad(gameObject);

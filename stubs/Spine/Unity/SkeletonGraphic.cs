@@ -11,15 +11,6 @@ namespace Spine.Unity
         AnimationState state;
         int builtFor;
 
-        public Skeleton Skeleton
-        {
-            get
-            {
-                Initialize(false);
-                return skeleton;
-            }
-        }
-
         public AnimationState AnimationState
         {
             get

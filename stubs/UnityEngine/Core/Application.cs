@@ -9,17 +9,11 @@ namespace UnityEngine
 
         public static bool isPlaying => true;
 
-        public static bool isEditor => false;
-
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-
         public static string persistentDataPath
         {
             get { return s_DataPath ?? (s_DataPath = Path.Combine(System.AppContext.BaseDirectory, "PersistentData")); }
             internal set { s_DataPath = value; }
         }
-
-        public static string temporaryCachePath => Path.Combine(persistentDataPath, "cache");
 
         public static string version => "1.0";
 
@@ -32,8 +26,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static void OpenURL(string url) => Host.OpenedUrls.Add(url);
-
-        public static void Quit() => Host.Quit();
 
         public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType)
         {

@@ -17,7 +17,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double time;
-            public double repeat;
         }
 
         sealed class PendingLoad
@@ -124,26 +123,6 @@ namespace UnityEngine
             go.m_Scene = scene;
             foreach (Transform child in go.m_Transform.m_Children)
                 SetScene(child.m_GameObject, scene);
-        }
-
-        internal static Scene SceneOf(int handle) => new Scene(handle);
-
-        internal static string SceneName(int handle)
-        {
-            string n;
-            if (handle == DontDestroyScene)
-                return "DontDestroyOnLoad";
-            return sceneNames.TryGetValue(handle, out n) ? n : "";
-        }
-
-        internal static int SceneIndex(string name)
-        {
-            foreach (KeyValuePair<int, string> pair in sceneNames)
-            {
-                if (pair.Value == name)
-                    return pair.Key;
-            }
-            return NoScene;
         }
 
         // Runs Awake/OnEnable/OnDisable so each component matches the activity of its object (and the subtree).
@@ -432,10 +411,7 @@ namespace UnityEngine
             {
                 if (!invokes.Contains(entry) || Time.s_Time + 1e-5 < entry.time)
                     continue;
-                if (entry.repeat < 0)
-                    invokes.Remove(entry);
-                else
-                    entry.time += entry.repeat;
+                invokes.Remove(entry);
                 MethodInfo m = FindMethod(entry.owner.GetType(), entry.method, 0);
                 if (m == null)
                     Debug.LogError("Trying to Invoke method: " + entry.owner.GetType().Name + "." + entry.method + " couldn't be called.");
@@ -530,7 +506,6 @@ namespace UnityEngine
             objects.RemoveAll(go => go.m_Destroyed);
             components.RemoveAll(c => c.m_Destroyed);
             activeScene = creationScene = index;
-            Time.s_LevelLoad = Time.s_Time;
             BeginBuild();
             try
             {

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: a game object with its components, activity and place in a scene.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -27,12 +26,6 @@ namespace UnityEngine
             Engine.Sync(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-                AddComponent(t);
-        }
-
         public Transform transform => m_Transform;
 
         public GameObject gameObject => this;
@@ -46,8 +39,6 @@ namespace UnityEngine
         // Active ignoring whether the object lives in a scene (prefabs count as their own flags say).
         internal bool ActiveChain => m_Active && (m_Transform.m_Parent is null || m_Transform.m_Parent.m_GameObject.ActiveChain);
 
-        public Scene scene => Engine.SceneOf(m_Scene);
-
         public void SetActive(bool value)
         {
             if (m_Active != value)
@@ -56,8 +47,6 @@ namespace UnityEngine
                 Engine.Sync(this);
             }
         }
-
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -77,26 +66,12 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            Collect(this, list, false, true);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             T[] all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            List<Component> list = new List<Component>();
-            CollectType(this, type, list, false);
-            return list.Count > 0 ? list[0] : null;
         }
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
@@ -119,19 +94,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_Transform; t is object; t = t.m_Parent)
-            {
-                if (includeInactive || t.m_GameObject.ActiveChain)
-                    Collect(t.m_GameObject, list, true, true);
-            }
-            return list.ToArray();
         }
 
         static void Collect<T>(GameObject go, List<T> list, bool includeInactive, bool selfOnly)

@@ -23,30 +23,11 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine, methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.m_Owner == this && c.m_Routine == routine);
-
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(c => c == routine);
-
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(c => c.m_Owner == this && c.m_MethodName == methodName);
 
         public void StopAllCoroutines() => Engine.StopCoroutines(c => c.m_Owner == this);
 
-        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, time = Time.s_Time + time, repeat = -1 });
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            if (repeatRate <= 0f)
-                throw new UnityException("Invoke repeat rate has to be larger than 0.00001F)");
-            Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, time = Time.s_Time + time, repeat = repeatRate });
-        }
-
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-
-        public bool IsInvoking() => Engine.invokes.Exists(i => i.owner == this);
-
-        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
+        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.InvokeEntry { owner = this, method = methodName, time = Time.s_Time + time });
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -56,8 +56,6 @@ namespace UnityEngine
             s_Dirty = true;
         }
 
-        public static int GetInt(string key) => GetInt(key, 0);
-
         public static int GetInt(string key, int defaultValue)
         {
             int value;
@@ -70,8 +68,6 @@ namespace UnityEngine
             Data.floats[key] = value;
             s_Dirty = true;
         }
-
-        public static float GetFloat(string key) => GetFloat(key, 0f);
 
         public static float GetFloat(string key, float defaultValue)
         {
@@ -86,8 +82,6 @@ namespace UnityEngine
             s_Dirty = true;
         }
 
-        public static string GetString(string key) => GetString(key, "");
-
         public static string GetString(string key, string defaultValue)
         {
             string value;
@@ -95,18 +89,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
-
-        public static void DeleteKey(string key)
-        {
-            Remove(key);
-            s_Dirty = true;
-        }
-
-        public static void DeleteAll()
-        {
-            s_Store = new Store();
-            s_Dirty = true;
-        }
 
         public static void Save()
         {

@@ -67,27 +67,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            List<T> found = new List<T>();
-            string prefix = path.TrimEnd('/') + "/";
-            foreach (string prefabPath in Engine.prefabBuilders.Keys)
-            {
-                if (prefabPath.StartsWith(prefix) && Load(prefabPath, typeof(T)) is T prefab)
-                    found.Add(prefab);
-            }
-            string dir = Path.Combine(Root, path);
-            if (typeof(T).IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(dir))
-            {
-                foreach (string file in Directory.GetFiles(dir))
-                {
-                    string rel = prefix + Path.GetFileNameWithoutExtension(file);
-                    found.Add((T)(Object)LoadText(rel));
-                }
-            }
-            return found.ToArray();
-        }
-
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {
             List<T> found = new List<T>();

@@ -7,8 +7,6 @@ namespace UnityEngine
 
         public static int height { get; internal set; } = 1920;
 
-        public static float dpi => 420f;
-
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 

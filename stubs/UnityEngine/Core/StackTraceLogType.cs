@@ -4,7 +4,6 @@ namespace UnityEngine
     public enum StackTraceLogType
     {
         None = 0,
-        ScriptOnly = 1,
-        Full = 2
+        ScriptOnly = 1
     }
 }

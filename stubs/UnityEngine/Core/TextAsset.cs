@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public string text => Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF');
 
-        public byte[] bytes => m_Bytes;
-
         public override string ToString() => text;
     }
 }

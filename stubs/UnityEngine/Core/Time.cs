@@ -3,14 +3,14 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double s_Time, s_Unscaled, s_LevelLoad;
+        internal static double s_Time, s_Unscaled;
         internal static float s_DeltaTime, s_UnscaledDeltaTime;
         internal static float s_TimeScale = 1f;
         internal static int s_FrameCount;
 
         internal static void Reset()
         {
-            s_Time = s_Unscaled = s_LevelLoad = 0;
+            s_Time = s_Unscaled = 0;
             s_DeltaTime = s_UnscaledDeltaTime = 0f;
             s_TimeScale = 1f;
             s_FrameCount = 0;
@@ -34,17 +34,11 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime => s_UnscaledDeltaTime;
 
-        public static float realtimeSinceStartup => (float)s_Unscaled;
-
-        public static float timeSinceLevelLoad => (float)(s_Time - s_LevelLoad);
-
         public static float timeScale
         {
             get { return s_TimeScale; }
             set { s_TimeScale = value; }
         }
-
-        public static int frameCount => s_FrameCount;
 
         public static float fixedDeltaTime { get; set; } = 0.02f;
     }

@@ -10,10 +10,5 @@ namespace UnityEngine
             isPlaying = true;
             return true;
         }
-
-        public void Stop()
-        {
-            isPlaying = false;
-        }
     }
 }

@@ -8,9 +8,7 @@ namespace UnityEngine
         private float m_Volume = 1f;
         private AudioClip m_Clip;
 
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
 
         public AudioClip clip
@@ -27,20 +25,12 @@ namespace UnityEngine
 
         public bool isPlaying => MainPlaying || Time.unscaledTime < oneShotEnd;
 
-        public float time
-        {
-            get { return MainPlaying || clock.Started ? (loop && m_Clip != null ? clock.Elapsed % m_Clip.length : clock.Elapsed) : 0f; }
-            set { clock.Elapsed = value; }
-        }
-
         private bool MainPlaying => m_Clip != null && (loop ? clock.Running : clock.RunningWithin(m_Clip.length));
 
         public void Play()
         {
             clock.Start(0f);
         }
-
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
@@ -54,16 +44,6 @@ namespace UnityEngine
         {
             clock.Stop();
             oneShotEnd = 0f;
-        }
-
-        public void Pause()
-        {
-            clock.Pause();
-        }
-
-        public void UnPause()
-        {
-            clock.Resume();
         }
     }
 }

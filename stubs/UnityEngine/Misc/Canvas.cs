@@ -5,11 +5,9 @@ namespace UnityEngine
     {
         private Camera m_WorldCamera;
 
-        public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
         public int sortingOrder;
         public string sortingLayerName = "Default";
         public bool overrideSorting;
-        public float planeDistance = 100f;
 
         public Camera worldCamera
         {

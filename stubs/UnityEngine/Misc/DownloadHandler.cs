@@ -1,6 +1,5 @@
 // Stand-in for Unity's DownloadHandler: receives the body of a web request.
 using System;
-using System.Text;
 
 namespace UnityEngine.Networking
 {
@@ -11,8 +10,6 @@ namespace UnityEngine.Networking
         public bool isDone { get; private set; }
 
         public byte[] data => received;
-
-        public string text => received != null ? Encoding.UTF8.GetString(received) : null;
 
         // Called on the main thread when the answer has arrived.
         internal virtual void Receive(byte[] body)

@@ -25,12 +25,6 @@ namespace UnityEngine
                 set { system.m_Loop = value; }
             }
 
-            public bool playOnAwake
-            {
-                get { return system.m_PlayOnAwake; }
-                set { system.m_PlayOnAwake = value; }
-            }
-
             public Color startColor
             {
                 get { return system.m_StartColor; }
@@ -41,14 +35,11 @@ namespace UnityEngine
         private PlayClock clock = new PlayClock(false);
         private float m_Duration = 5f;
         private bool m_Loop = true;
-        private bool m_PlayOnAwake = true;
         private Color m_StartColor = Color.white;
 
         public MainModule main => new MainModule(this);
 
         public bool isPlaying => m_Loop ? clock.Running : clock.RunningWithin(m_Duration);
-        public bool isPaused => !clock.Running && clock.Started;
-        public bool isStopped => !isPlaying && !clock.Started;
 
         public float time
         {
@@ -65,14 +56,6 @@ namespace UnityEngine
                     ps.clock.Start(ps.clock.Started ? ps.clock.Elapsed : 0f);
                 }
             });
-        }
-
-        public void Pause(bool withChildren = true) => ForEach(withChildren, ps => ps.clock.Pause());
-
-        public void Stop(bool withChildren = true) => ForEach(withChildren, ps => ps.clock.Stop());
-
-        public void Clear(bool withChildren = true)
-        {
         }
 
         // Moves the effect on by t seconds (from 0 when restarting) and leaves it paused, as Unity does.

@@ -46,12 +46,6 @@ namespace UnityEngine
             Running = false;
         }
 
-        public void Resume()
-        {
-            mark = Now;
-            Running = Started;
-        }
-
         public void Stop()
         {
             elapsed = 0f;

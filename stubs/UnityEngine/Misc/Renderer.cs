@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         private Material m_Material;
 
-        public bool enabled = true;
         public int sortingOrder;
         public string sortingLayerName = "Default";
 
@@ -20,7 +19,5 @@ namespace UnityEngine
             get { return m_Material; }
             set { m_Material = value; }
         }
-
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
 }

@@ -1,13 +1,9 @@
-// Stand-in for Unity's SpriteRenderer: holds the sprite and tint.
+// Stand-in for Unity's SpriteRenderer: holds the sprite.
 namespace UnityEngine
 {
     public sealed class SpriteRenderer : Renderer
     {
         private Sprite m_Sprite;
-
-        public Color color = Color.white;
-        public bool flipX;
-        public bool flipY;
 
         public Sprite sprite
         {

@@ -1,12 +1,10 @@
-// Stand-in for Unity's Texture2D: keeps the encoded image bytes and reads the size from a PNG or JPEG header.
+// Stand-in for Unity's Texture2D: reads the size from a PNG or JPEG header.
 using System;
 
 namespace UnityEngine
 {
     public class Texture2D : Texture
     {
-        private byte[] encoded;
-
         public Texture2D()
         {
         }
@@ -26,17 +24,9 @@ namespace UnityEngine
                 m_Height = 8;
                 return false;
             }
-            encoded = data;
             m_Width = w;
             m_Height = h;
             return true;
-        }
-
-        // The bytes that were loaded (a PNG stays as it came); empty for a texture that never loaded an image.
-        public byte[] EncodeToPNG() => encoded != null ? (byte[])encoded.Clone() : new byte[0];
-
-        public void Apply()
-        {
         }
 
         private static bool ReadSize(byte[] d, out int w, out int h)

@@ -10,13 +10,6 @@ namespace UnityEngine.Events
         [SerializeField]
         private List<Delegate> m_Listeners = new List<Delegate>();
 
-        public int listenerCount => m_Listeners.Count;
-
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
-        }
-
         protected void Add(Delegate listener)
         {
             m_Listeners.Add(listener);

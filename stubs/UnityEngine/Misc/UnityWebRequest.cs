@@ -1,10 +1,8 @@
 // Stand-in for Unity's UnityWebRequest: really fetches http(s) (HttpClient on a background task) and file:// URLs;
 // the answer is handed over on the main thread at the end of the frame in which it arrived, when isDone turns true.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -17,16 +15,13 @@ namespace UnityEngine.Networking
             InProgress,
             Success,
             ConnectionError,
-            ProtocolError,
-            DataProcessingError
+            ProtocolError
         }
 
         public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbPOST = "POST";
 
         private static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
 
-        private readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
         private CancellationTokenSource cancel;
         private Task<Answer> pending;
         private UnityWebRequestAsyncOperation operation;
@@ -43,21 +38,10 @@ namespace UnityEngine.Networking
         public Result result { get; private set; }
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
-        public float downloadProgress => isDone ? 1f : 0f;
 
         public UnityWebRequest()
         {
             method = kHttpVerbGET;
-        }
-
-        public UnityWebRequest(string url) : this(url, kHttpVerbGET)
-        {
-        }
-
-        public UnityWebRequest(string url, string method)
-        {
-            this.url = url;
-            this.method = method;
         }
 
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
@@ -69,25 +53,6 @@ namespace UnityEngine.Networking
         }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-
-        // Unity 2018-2021: the body is URL-encoded and sent as a form.
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            return WithBody(uri, kHttpVerbPOST, Uri.EscapeDataString(postData ?? ""), "application/x-www-form-urlencoded");
-        }
-
-        public static UnityWebRequest Post(string uri, string postData, string contentType) => WithBody(uri, kHttpVerbPOST, postData, contentType);
-
-        private static UnityWebRequest WithBody(string uri, string verb, string body, string contentType)
-        {
-            UploadHandlerRaw upload = new UploadHandlerRaw(Encoding.UTF8.GetBytes(body ?? "")) { contentType = contentType };
-            return new UnityWebRequest(uri, verb, new DownloadHandlerBuffer(), upload);
-        }
-
-        public void SetRequestHeader(string name, string value)
-        {
-            requestHeaders[name] = value;
-        }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -155,14 +120,6 @@ namespace UnityEngine.Networking
                         if (uploadHandler.contentType != null)
                         {
                             message.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType);
-                        }
-                    }
-                    foreach (KeyValuePair<string, string> h in requestHeaders)
-                    {
-                        if (!message.Headers.TryAddWithoutValidation(h.Key, h.Value) && message.Content != null)
-                        {
-                            message.Content.Headers.Remove(h.Key);
-                            message.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
                         }
                     }
                     using (HttpResponseMessage response = await client.SendAsync(message, token))

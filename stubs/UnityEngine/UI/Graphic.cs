@@ -29,19 +29,11 @@ namespace UnityEngine.UI
             set { m_RaycastTarget = value; }
         }
 
-        public RectTransform rectTransform => GetComponent<RectTransform>();
-
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
-
-        public Canvas canvas => GetComponentInParent<Canvas>();
 
         public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
             canvasRenderer.FadeAlpha(alpha, duration, ignoreTimeScale);
-        }
-
-        public virtual void SetAllDirty()
-        {
         }
     }
 }

@@ -5,6 +5,5 @@ namespace UnityEngine.UI
 {
     public class GraphicRaycaster : BaseRaycaster
     {
-        public bool ignoreReversedGraphics = true;
     }
 }

@@ -4,7 +4,5 @@ namespace UnityEngine.UI
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         public float spacing;
-        public bool childForceExpandWidth = true;
-        public bool childForceExpandHeight = true;
     }
 }

@@ -3,33 +3,10 @@ namespace UnityEngine.UI
 {
     public class Image : MaskableGraphic
     {
-        public enum Type
-        {
-            Simple,
-            Sliced,
-            Tiled,
-            Filled
-        }
-
-        public enum FillMethod
-        {
-            Horizontal,
-            Vertical,
-            Radial90,
-            Radial180,
-            Radial360
-        }
-
         private Sprite m_Sprite;
         private Sprite m_OverrideSprite;
         [SerializeField]
         private float m_FillAmount = 1f;
-
-        public Type type = Type.Simple;
-        public FillMethod fillMethod = FillMethod.Radial360;
-        public bool fillClockwise = true;
-        public int fillOrigin;
-        public bool preserveAspect;
 
         public Sprite sprite
         {
@@ -48,15 +25,6 @@ namespace UnityEngine.UI
         {
             get { return m_FillAmount; }
             set { m_FillAmount = Mathf.Clamp01(value); }
-        }
-
-        public void SetNativeSize()
-        {
-            Sprite s = overrideSprite;
-            if (s != null)
-            {
-                rectTransform.sizeDelta = new Vector2(s.rect.width, s.rect.height);
-            }
         }
     }
 }

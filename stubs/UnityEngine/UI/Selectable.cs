@@ -9,7 +9,6 @@ namespace UnityEngine.UI
         {
             None,
             ColorTint,
-            SpriteSwap,
             Animation
         }
 
@@ -17,18 +16,11 @@ namespace UnityEngine.UI
         private bool m_Interactable = true;
 
         public Transition transition = Transition.ColorTint;
-        public Graphic targetGraphic;
 
         public bool interactable
         {
             get { return m_Interactable; }
             set { m_Interactable = value; }
-        }
-
-        public Image image
-        {
-            get { return targetGraphic as Image; }
-            set { targetGraphic = value; }
         }
 
         // False when interactable is off or an enabled CanvasGroup above (up to one that ignores its parents) forbids it.

@@ -6,13 +6,6 @@ namespace UnityEngine.UI
         [SerializeField]
         protected string m_Text = "";
 
-        public int fontSize = 14;
-        public FontStyle fontStyle = FontStyle.Normal;
-        public TextAnchor alignment = TextAnchor.UpperLeft;
-        public bool supportRichText = true;
-        public bool resizeTextForBestFit;
-        public float lineSpacing = 1f;
-
         private Font m_Font;
 
         public Font font

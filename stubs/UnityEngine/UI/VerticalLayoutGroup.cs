@@ -1,7 +1,0 @@
-// Stand-in for Unity's VerticalLayoutGroup.
-namespace UnityEngine.UI
-{
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-    }
-}
