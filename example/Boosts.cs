@@ -28,10 +28,6 @@ public static class Boosts
         go.SetActive(true);
     }
 
-    public static void AddToMenu(Transform canvas)
-    {
-    }
-
     /// <summary>The pre-level popup's boost buttons and the map's buy panel.</summary>
     public static void AddToMap(Transform canvas)
     {

@@ -6,10 +6,6 @@ using Welrinor;
 /// <summary>What the scenes and prefabs hold for issue 16's part of the game: the small UI components.</summary>
 public static class Components
 {
-    public static void RegisterPrefabs()
-    {
-    }
-
     /// <summary>Scene 0: the orientation monitor and the recorder; the dialogs' canvas takes each scene's camera.</summary>
     public static void AddManagers()
     {
@@ -40,10 +36,6 @@ public static class Components
         Make.Text("PlayerName", panel.transform, "Player").gameObject.AddComponent<UnicodeManualText>();
         Make.Add<IosRecordingToggle>("RecordingToggle", panel.transform);
         Make.Button("CloseSettingsButton", panel.transform, "Close", () => panel.SetActive(false));
-    }
-
-    public static void AddToMap(Transform canvas)
-    {
     }
 
     /// <summary>The game: the booster bar's spacing, the text effect, the pause menu's particles, and the win menu's share button and rewards raising the top bar.</summary>

@@ -23,19 +23,6 @@ public static class Figures
         }
     }
 
-    /// <summary>Scene 0: managers that live across scenes.</summary>
-    public static void AddManagers()
-    {
-    }
-
-    public static void AddToMenu(Transform canvas)
-    {
-    }
-
-    public static void AddToMap(Transform canvas)
-    {
-    }
-
     /// <summary>The reporter, the figure picker and a spawner for each character and dragon, the figures under the canvas so `show` lists them.</summary>
     public static void AddToGame(Transform canvas)
     {

@@ -7,19 +7,11 @@ using Object = UnityEngine.Object;
 /// <summary>What the scenes and prefabs hold for issue 7's part of the game.</summary>
 public static class Lives
 {
-    public static void RegisterPrefabs()
-    {
-    }
-
     /// <summary>Scene 0: the popup canvas (shared with the diamond shop) holding the life shop and its gem counter.</summary>
     public static void AddManagers()
     {
         PopupCanvas popups = Object.FindObjectOfType<PopupCanvas>() ?? Make.Canvas("PopupCanvas", 40).gameObject.AddComponent<PopupCanvas>();
         popups.lifeShop = LifeShop(popups.transform);
-    }
-
-    public static void AddToMenu(Transform canvas)
-    {
     }
 
     /// <summary>The map's life button, showing the lives, and the gems beside it.</summary>
@@ -29,10 +21,6 @@ public static class Lives
         button.pivot = WelrinorPivot.TopLeft;
         Follow(Make.Text("Lives", button.transform), () => ItemManager.Lifes + "/" + ItemManager.CapOfLife);
         Follow(Make.Text("Gems", canvas), () => ItemManager.Gems.ToString());
-    }
-
-    public static void AddToGame(Transform canvas)
-    {
     }
 
     private static BuyLifeUI LifeShop(Transform parent)

@@ -10,19 +10,11 @@ public static class Promo
     /// <summary>The studio's servers (the *.example hosts): a folder shipped with the example.</summary>
     public static readonly string ServerFolder = Path.Combine(AppContext.BaseDirectory, "PromoServer");
 
-    public static void RegisterPrefabs()
-    {
-    }
-
     /// <summary>Scene 0: managers that live across scenes.</summary>
     public static void AddManagers()
     {
         WebCacher.ServerRoot = new Uri(ServerFolder).AbsoluteUri;
         Make.Add<DeviceReport>("DeviceReport");
-    }
-
-    public static void AddToMenu(Transform canvas)
-    {
     }
 
     public static void AddToMap(Transform canvas)

@@ -6,10 +6,6 @@ using Welrinor;
 /// <summary>What the scenes and prefabs hold for issue 9's part of the game: the daily quest popup of the map.</summary>
 public static class Quests
 {
-    public static void RegisterPrefabs()
-    {
-    }
-
     /// <summary>Scene 0: the bubble sprites (yellow, pink, green) and the quest icons of the sprite loader.</summary>
     public static void AddManagers()
     {
@@ -20,10 +16,6 @@ public static class Quests
         sprites.questBoostIcon.gems = Resources.Load<Sprite>("Icons/Gem");
         sprites.questBoostIcon.life = Resources.Load<Sprite>("Icons/Life");
         sprites.questBoostIcon.jackpot = Resources.Load<Sprite>("Icons/Jackpot");
-    }
-
-    public static void AddToMenu(Transform canvas)
-    {
     }
 
     /// <summary>The map's quest button and the quest popup it opens: three task rows, the reward, Claim and the countdown.</summary>
@@ -42,10 +34,6 @@ public static class Quests
         ui.TimeText = Label("QuestTime", popup.transform);
         Dialogs.CloseButton(popup.transform, text => popup.SetActive(false)).name = "QuestCloseButton";
         Make.Button("QuestButton", canvas, "Quests", () => popup.SetActive(true));
-    }
-
-    public static void AddToGame(Transform canvas)
-    {
     }
 
     /// <summary>A task row: a tap on it or on its info button explains the task.</summary>

@@ -15,11 +15,12 @@ public static class Scenes
         typeof(Tourney), typeof(Themes), typeof(Boosts), typeof(Figures), typeof(Components),
     };
 
+    /// <summary>Calls the named method of each part that has one.</summary>
     public static void Each(string method, params object[] args)
     {
         foreach (Type feature in Features)
         {
-            feature.GetMethod(method).Invoke(null, args);
+            feature.GetMethod(method)?.Invoke(null, args);
         }
     }
 

@@ -9,10 +9,6 @@ public static class Shop
     private static readonly string[] ShopProducts = { "GemSmall", "GemMedium", "GemLarge", "GemHuge" };
     private static readonly string[] SocialActions = { "Follow", "Share", "Like" };
 
-    public static void RegisterPrefabs()
-    {
-    }
-
     /// <summary>Scene 0: the toast, the diamond shop (the PopupCanvas's DIAMOND_SHOP) and the social rewards popup.</summary>
     public static void AddManagers()
     {
@@ -22,19 +18,11 @@ public static class Shop
         AddSocialRewards();
     }
 
-    public static void AddToMenu(Transform canvas)
-    {
-    }
-
     /// <summary>The map's HUD: the gems shop button and the social rewards button.</summary>
     public static void AddToMap(Transform canvas)
     {
         Make.Button("ShopButton", canvas, "+").gameObject.AddComponent<BuyDiamondButton>();
         Make.Button("SocialRewardsButton", canvas, "Free gems", () => SocialRewardsUI.Instance.Show(RewardType.GOLD));
-    }
-
-    public static void AddToGame(Transform canvas)
-    {
     }
 
     private static void AddToast()

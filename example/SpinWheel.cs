@@ -10,15 +10,6 @@ public static class SpinWheel
         Host.RegisterPrefab("SpinWheelUI", SpinWheelUIPrefab);
     }
 
-    /// <summary>Scene 0: managers that live across scenes.</summary>
-    public static void AddManagers()
-    {
-    }
-
-    public static void AddToMenu(Transform canvas)
-    {
-    }
-
     /// <summary>The map's spin-wheel button, with its turning glow, and the panel that shows gifts given.</summary>
     public static void AddToMap(Transform canvas)
     {
@@ -28,10 +19,6 @@ public static class SpinWheel
         button.giftUI = Make.Add<GiftUI>("GiftUI", canvas);
         button.giftUI.panel = Make.Object("Gifts", button.giftUI.transform, false);
         button.giftUI.giftText = Text("GiftText", button.giftUI.panel.transform);
-    }
-
-    public static void AddToGame(Transform canvas)
-    {
     }
 
     private static WelrinorText Text(string name, Transform parent)

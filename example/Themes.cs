@@ -9,19 +9,6 @@ using rowIds = Google2u.Localization.rowIds;
 /// <summary>What the scenes and prefabs hold for issue 11's part of the game.</summary>
 public static class Themes
 {
-    public static void RegisterPrefabs()
-    {
-    }
-
-    /// <summary>Scene 0: managers that live across scenes.</summary>
-    public static void AddManagers()
-    {
-    }
-
-    public static void AddToMenu(Transform canvas)
-    {
-    }
-
     /// <summary>The themes button with the chosen character's icon, the theme screen, the unlock card and the Christmas figure.</summary>
     public static void AddToMap(Transform canvas)
     {
@@ -30,10 +17,6 @@ public static class Themes
         ThemeScreen(canvas);
         UnlockCard(canvas);
         Make.Add<ChristmasSpecial>("ChristmasSpecial", canvas);
-    }
-
-    public static void AddToGame(Transform canvas)
-    {
     }
 
     private static WelrinorText Label(string name, Transform parent, string text = "")

@@ -35,10 +35,6 @@ public static class Tourney
         Make.Add<MogasTourneyManager>("MogasTourneyManager");
     }
 
-    public static void AddToMenu(Transform canvas)
-    {
-    }
-
     /// <summary>The map's HUD: the tourney button, the tournament, reward, welcome, name and avatar popups.</summary>
     public static void AddToMap(Transform canvas)
     {
@@ -58,10 +54,6 @@ public static class Tourney
         button.RewardPopup = RewardPopup(canvas);
         button.TourneyPopup = TourneyPopup(canvas, names, button.RewardPopup);
         button.WelcomePopup = welcome;
-    }
-
-    public static void AddToGame(Transform canvas)
-    {
     }
 
     private static TourneyPopup TourneyPopup(Transform canvas, NameChangeView names, TourneyRewardPopupView rewards)
