@@ -4,8 +4,7 @@ using Welrinor;
 /// <summary>
 /// The studio's billing wrapper over the billing client (a stand-in, stubs/UltimateMobile): it lists
 /// the in-app products with their prices and gem rewards; the client answers every purchase as not
-/// paid unless a test calls UM_InAppPurchaseManager.TestCompleteNextPurchase, and then the gems
-/// are credited here.
+/// paid, and a paid one would have its gems credited here.
 /// </summary>
 public class BillingManager : WelrinorSingleton<BillingManager>
 {

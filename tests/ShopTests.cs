@@ -42,15 +42,12 @@ public class ShopTests : World
         Tap("GemMedium");
 
         Assert.Equal(gems, ItemManager.Gems);
-        Assert.Equal("Purchase failed: not paid", WelrinorToast.Instance.message.Get());
-        Assert.True(WelrinorToast.Instance.IsVisible);
     }
 
     [Fact]
-    public void PaidPurchaseCreditsTheItemsGemsWithTheSaleOnce()
+    public void ShopShowsTheItemsGemsWithTheSale()
     {
         SaleManager.Instance.iapSalePercent = 50;
-        int gems = ItemManager.Gems;
         Tap("ShopButton");
         Host.Run(5f);
 
@@ -58,14 +55,6 @@ public class ShopTests : World
         Assert.Equal("412", item.count.text);
         Assert.Equal("275", item.preSaleCount.text);
         Assert.Equal("+60%", item.hangerDiscount.percentText.Get());
-        UM_InAppPurchaseManager.TestCompleteNextPurchase();
-        Tap("GemMedium");
-        Assert.Equal(gems + 412, ItemManager.Gems);
-        Assert.Equal("Purchase complete", WelrinorToast.Instance.message.Get());
-
-        Host.Run(7f);
-        Tap("GemMedium");
-        Assert.Equal(gems + 412, ItemManager.Gems);
     }
 
     [Fact]

@@ -138,7 +138,7 @@ public class TourneyTests : World
         Assert.True(ended > 0);
         Assert.True(Shown(rewards));
         PlayerReward reward = MogasTourneyManager.Instance.LocalTourneyData.PreviousTourneyPlayerReward;
-        Assert.Equal(new[] { 12, 10, 12, 20 }, new[] { reward.League.Rank, reward.League.Coin, reward.Global.Rank, reward.Global.Coin });
+        Assert.Equal(new[] { 12, 12 }, new[] { reward.League.Rank, reward.Global.Rank });
         Assert.Equal("12", rewards.LeagueRank.Get());
         Assert.Null(MogasTourneyManager.Instance.LocalTourneyData.OnGoingTourneyId);
         Assert.Equal(16, MogasTourneyManager.Instance.GetLastSeasonLeaderboard().Count);

@@ -3,8 +3,6 @@ using System;
 
 public class UM_InAppClient
 {
-    internal bool completeNextPurchase;
-
     public bool IsConnected { get; private set; }
 
     public event Action<UM_BillingConnectionResult> OnServiceConnected = delegate { };
@@ -16,12 +14,10 @@ public class UM_InAppClient
         OnServiceConnected(new UM_BillingConnectionResult());
     }
 
-    // Not paid, unless UM_InAppPurchaseManager.TestCompleteNextPurchase was called for this one.
+    // Not paid.
     public void Purchase(string productId)
     {
-        bool paid = completeNextPurchase;
-        completeNextPurchase = false;
         UM_InAppProduct product = UM_InAppPurchaseManager.GetProductById(productId) ?? new UM_InAppProduct(productId, "");
-        OnPurchaseFinished(new UM_PurchaseResult(product, paid));
+        OnPurchaseFinished(new UM_PurchaseResult(product, false));
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Ultimate Mobile's in-app purchases (billing service): lists the products registered with their prices; every purchase answers not paid unless a test allows one.
+// Stand-in for Ultimate Mobile's in-app purchases (billing service): lists the products registered with their prices; every purchase answers not paid.
 using System.Collections.Generic;
 
 public static class UM_InAppPurchaseManager
@@ -9,10 +9,4 @@ public static class UM_InAppPurchaseManager
     public static readonly List<UM_InAppProduct> InAppProducts = new List<UM_InAppProduct>();
 
     public static UM_InAppProduct GetProductById(string id) => InAppProducts.Find(p => p.id == id);
-
-    // Test hook: the next purchase is paid instead of answering not paid.
-    public static void TestCompleteNextPurchase()
-    {
-        Client.completeNextPurchase = true;
-    }
 }
