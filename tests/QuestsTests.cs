@@ -128,12 +128,22 @@ public class QuestsTests : World
         Host.Frame();
         bursts.SpawnColoredParticleEffect(1, Vector3.zero);
         bursts.SpawnColoredParticleEffect(0, Vector3.zero);
-        WelrinorQuestManager.Instance.KilledDragon(EnemyTheme.Minion_First);
+        Kill(EnemyTheme.Minion_First);
         GameSceneController.Instance.ShowWinMenu(true);
 
         Assert.Equal(new[] { 1, 3, 0 }, Quest.tasks.Select(task => task.counter));
-        WelrinorQuestManager.Instance.KilledDragon(EnemyTheme.Boss);
+        Kill(EnemyTheme.Boss);
         Assert.True(Quest.tasks[2].IsCompleted());
+    }
+
+    /// <summary>The scene's dragon of that theme enters and dies of the final bird, as in a dragon level.</summary>
+    private static void Kill(EnemyTheme theme)
+    {
+        IGameplayAnim dragon = Object.FindObjectsOfType<DragonItemSpawner>().First(spawner => spawner.me == theme).Spawn();
+        dragon.GameStarting();
+        Host.Run(2f);
+        dragon.BirdLanded(true);
+        Host.Frame();
     }
 
     [Fact]
