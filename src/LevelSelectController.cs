@@ -182,9 +182,12 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
                         UnlockManager unlocks = WelrinorSingleton<UnlockManager>.Instance;
                         if (unlocks.IsAnyAnimalUnlocking(NewUnlockedLevel)) UnlockUI.Instance.UnlockAnimal(unlocks.ToUnlockAnimal(NewUnlockedLevel, true), WelrinorPivot.None, true);
                         if (unlocks.IsAnyBoostUnlocking(NewUnlockedLevel)) UnlockUI.Instance.UnlockBoost(unlocks.ToUnlockBoost(NewUnlockedLevel, true), WelrinorPivot.None, true);
-                        if (unlocks.ToUnlockCharacterTheme(NewUnlockedLevel, true) != CharacterTheme.None) UnlockUI.Instance.UnlockCharacterTheme(unlocks.ToUnlockCharacterTheme(NewUnlockedLevel, true), WelrinorPivot.None, true);
-                        if (unlocks.ToUnlockDragonTheme(NewUnlockedLevel, true) != EnemyTheme.None) UnlockUI.Instance.UnlockDragonTheme(unlocks.ToUnlockDragonTheme(NewUnlockedLevel, true), WelrinorPivot.None, true);
-                        if (unlocks.ToUnlockBabyBirdTheme(NewUnlockedLevel, true) != RescueBirdTheme.None) UnlockUI.Instance.UnlockBabyBirdTheme(unlocks.ToUnlockBabyBirdTheme(NewUnlockedLevel, true), WelrinorPivot.None, true);
+                        CharacterTheme character = unlocks.ToUnlockCharacterTheme(NewUnlockedLevel, true);
+                        if (character != CharacterTheme.None) UnlockUI.Instance.UnlockCharacterTheme(character, WelrinorPivot.None, true);
+                        EnemyTheme dragon = unlocks.ToUnlockDragonTheme(NewUnlockedLevel, true);
+                        if (dragon != EnemyTheme.None) UnlockUI.Instance.UnlockDragonTheme(dragon, WelrinorPivot.None, true);
+                        RescueBirdTheme babyBird = unlocks.ToUnlockBabyBirdTheme(NewUnlockedLevel, true);
+                        if (babyBird != RescueBirdTheme.None) UnlockUI.Instance.UnlockBabyBirdTheme(babyBird, WelrinorPivot.None, true);
                         LastVisit = NewUnlockedLevel;
                         NewUnlockedLevel = -1;
                     }

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using Welrinor;
 using System.Collections.Generic;
 using WelrinorFire;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public class SpinWheelButton : CancelAutoPlayButton {
 
@@ -55,7 +56,7 @@ public class SpinWheelButton : CancelAutoPlayButton {
 		// price before the wheel screen is ever opened.
 		if(WelrinorSingleton<ItemManager>.Instance.CanRewardSpinWheel() && WelrinorSingleton<WelrinorEventManager>.Instance.IsReady(SpinWheelUI.MY_EVENT_KEY)) {
 			WelrinorSingleton<WelrinorEventManager>.Instance.ResetRegisterEventHours(SpinWheelUI.MY_EVENT_KEY, SpinWheelUI.MY_EVENT_HOURS);
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt(SpinWheelUI.BUY_INDEX_KEY, 0);
+			ObscuredPrefs.SetInt(SpinWheelUI.BUY_INDEX_KEY, 0);
 			WelrinorSingleton<ItemManager>.Instance.AddSpin(1, true);
 		}
 	}

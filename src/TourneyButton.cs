@@ -26,8 +26,8 @@ public class TourneyButton : CancelAutoPlayButton
     /// </summary>
     public void CheckTourneyStatus()
     {
+        MogasTourneyManager.Instance.RefreshTourney();
         MogasTourneyManager.Instance.Enter();
-        Start();
         ShowLeague();
     }
 
