@@ -44,6 +44,8 @@ public static class Boosts
     {
         GameSceneController scene = Object.FindObjectOfType<GameSceneController>();
         Transform bar = canvas.Find("BottomPanel/BoosterBar");
+        // The bar's first child is its background, not a boost button.
+        Make.Add<Image>("BarBackground", bar);
         Dialogs.Set(scene, "Bomb", Button(BoostType.Bomb, bar));
         Dialogs.Set(scene, "Rainbow", Button(BoostType.Magic, bar));
         Dialogs.Set(scene, "FireBall", Button(BoostType.Fireball, bar));

@@ -77,6 +77,9 @@ public static class Figures
     {
         AnimName.EnemyAnimation names = theme == EnemyTheme.Boss ? new AnimName.BossAnimation() : new AnimName.MinionAnimation();
         SkeletonAnimation skeleton = Skeleton(theme.ToString(), names.Idle);
+        // The entry lasts 2.9 s, so the dragon flies in over 1.9 s.
+        skeleton.skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
+        skeleton.skeletonDataAsset.durations[names.Entry] = 2.9f;
         var item = skeleton.gameObject.AddComponent<DragonItem>();
         Dialogs.Set(item, "spineAnimation", skeleton);
         item.me = theme;

@@ -34,6 +34,7 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
 
     Transform spawnPos;
     float configAdjustFactor = 1;
+    bool isBoostFlying;
 
     private GameplayController controller
     {
@@ -156,7 +157,7 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
         coins.gameObject.SetActive(true);
 
         // Taps on the board are blocked while the dialog is up. ClosePressed turns them back on
-        // once the close animation ends.
+        // once the close animation ends, or a bought boost's flight once it lands.
         if (controller != null)
             controller.IsGameTouchActive = false;
     }
@@ -325,7 +326,8 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
         if (buyBoostItems == null) Awake();
         content.Close(() =>
         {
-            if (controller != null)
+            // A boost icon still flying turns touch back on itself when it lands.
+            if (controller != null && !isBoostFlying)
                 controller.IsGameTouchActive = true;
             content.gameObject.SetActive(false);
         });
@@ -698,6 +700,7 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
     {
         WelrinorSingletonScene<GameplayController>.Instance.IsGameTouchActive = false;
         WelrinorSingletonScene<GameSceneController>.Instance.EnableBottomPanel = false;
+        isBoostFlying = true;
 
         var temp = Instantiate(imgPrefab);
         // The false argument keeps the prefab's local values, so the icon is placed inside this
@@ -722,6 +725,7 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
                 // The conversion runs before input comes back, so no shot can be fired with the
                 // old bubble.
                 onComplete();
+                isBoostFlying = false;
                 WelrinorSingletonScene<GameplayController>.Instance.IsGameTouchActive = true;
                 WelrinorSingletonScene<GameSceneController>.Instance.EnableBottomPanel = true;
                 Destroy(temp);

@@ -71,8 +71,8 @@ public class BoostManager : WelrinorSingleton<BoostManager>
 		// Touch is turned back on even when nothing was chosen, so an empty list still leaves the
 		// level playable.
 		WelrinorSingletonScene<GameplayController>.Instance.IsGameTouchActive = true;
-		BoostChanged();
 		preLevelBoosts.Clear();
+		BoostChanged();
 	}
 
 	/// <summary>
@@ -105,8 +105,8 @@ public class BoostManager : WelrinorSingleton<BoostManager>
 		}
 
 		WelrinorSingletonScene<GameplayController>.Instance.IsGameTouchActive = true;
-		BoostChanged();
 		preLevelBoosts.Clear();
+		BoostChanged();
 	}
 
 	/// <summary>

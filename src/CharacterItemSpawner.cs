@@ -3,6 +3,7 @@ using UnityEngine;
 public class CharacterItemSpawner : MonoBehaviour {
     public CharacterTheme me;
     public CharacterItem item;
+    private GameObject spawned;
     /// <summary>
     /// Creates the model once and returns the cached item on later calls.
     /// </summary>
@@ -12,6 +13,7 @@ public class CharacterItemSpawner : MonoBehaviour {
         }
         GameObject charObj = Instantiate(Welrinor.WelrinorSingleton<ResourceLoader>.Instance.GetObj(GetPath(), true));
         charObj.transform.SetParent(transform, false);
+        spawned = charObj;
         item = charObj.GetComponentInChildren<CharacterItem>(true);
         if (item == null) {
             // A prefab without a CharacterItem gets a new one, so the result is never null.
@@ -23,7 +25,8 @@ public class CharacterItemSpawner : MonoBehaviour {
 
     public void Free() {
         if (item != null) {
-            Destroy(item.gameObject);
+            // The spawned model goes whole, also when its CharacterItem sits on a child.
+            Destroy(spawned != null ? spawned : item.gameObject);
         }
     }
 

@@ -139,6 +139,9 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
     void IGameplayAnim.GameStarting()
     {
         gameObject.transform.localPosition = startPosition;
+        // Start runs only once the tween shows the dragon, so the first entry takes its move time
+        // from the entry animation here.
+        totalMoveTime = spineAnimation.GetAnimationDuration(enemyAnimation.Entry) - error;
         float delay = 1.5f;
         // On a second witch attack the dragon enters with no delay in 1 s.
         if (LevelSelectController.IsSecondWitchAttack)

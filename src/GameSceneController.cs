@@ -419,13 +419,14 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 	public Vector2 UnlockedBoosterPosition(BoostType boostType, Transform darkBGParent)
 	{
 		int boostButtonRectTransform = GetBoostButtonRectTransform(boostType);
-		// The layout group is disabled first so that child positions stay fixed while the position
-		// is read.
+		// The layout group is disabled while the position is read, so that child positions stay
+		// fixed, and enabled again afterwards.
 		boosterBar.enabled = false;
 		// The +1 offset means child 0 of the booster bar is not a booster button; e.g. the
 		// fireball index 2 reads child 3.
 		Transform childToClone = boosterBar.transform.GetChild(boostButtonRectTransform + 1).transform;
 		Vector2 boosterBarPos = new Vector2(childToClone.position.x, childToClone.position.y);
+		boosterBar.enabled = true;
 		return boosterBarPos;
 	}
 
@@ -446,7 +447,10 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 		}
 		for (int i = 0; i < boosterBar.transform.childCount; i++) {
 			BoostButton bb = boosterBar.transform.GetChild(i).GetComponentInChildren<BoostButton>();
-			bb.forcedLockBoost = !WelrinorSingleton<BoostManager>.Instance.IsPreLevelBoostActivated(bb.myBoost);
+			// A child without a booster button, such as child 0, is skipped.
+			if (bb != null) {
+				bb.forcedLockBoost = !WelrinorSingleton<BoostManager>.Instance.IsPreLevelBoostActivated(bb.myBoost);
+			}
 		}
 	}
 

@@ -194,7 +194,7 @@ public class GlobalData
    public static bool IsRiggedLevel(int level = -1)
    {
       return WelrinorFireConfig.ENABLE_RIGGING &&
-             IsStillRigged(level);
+             IsStillRigged(level == -1 ? GetCurrentLevel() : level);
    }
 
    public static bool IsCherryMonsterLevel(int level = 0)

@@ -129,12 +129,25 @@ public class BoostsTests : World
         Assert.True(GameHost.Tap("ArrowBoost"));
         Assert.True(Selected(BoostType.Arrow));
 
+        // The award's last change is told once the choice is cleared.
+        bool toldSelected = true;
+        BoostManager.BoostChanged += () => toldSelected = Boosts.IsAnyPreLevelBoostActivated();
         Assert.True(GameHost.Tap("PlayLevelButton"));
         Host.Run(2f);
         Assert.Equal(1, Boosts.GetBoostCount(BoostType.Arrow));
         Assert.Equal(1, Game._shootArrow.lengthSteps);
         Assert.False(Boosts.IsAnyPreLevelBoostActivated());
+        Assert.False(toldSelected);
         Assert.True(Game.IsGameTouchActive);
+
+        // A Neverland level's start does the same, and there the gameplay boosts not chosen are locked.
+        Boosts.TogglePreLevelBoost(BoostType.Freeze, true);
+        Boosts.LevelStarted(0.25f, false);
+        Host.Run(1f);
+        Assert.False(toldSelected);
+        GlobalData.SetCurrentLevel(100000);
+        GameSceneController.Instance.CheckForNeverlandBoost();
+        Assert.True(Button(BoostType.Bomb).GetComponent<BoostButton>().forcedLockBoost);
     }
 
     [Fact]
