@@ -30,16 +30,19 @@ public class BgMusicManager : WelrinorSingletonSafe<BgMusicManager>
 	public int? delayTween;
 
 	bool useEstimatedTime = true;
+	bool muted;
 
 	
 	public void Mute()
 	{
+		muted = true;
 		s1.Stop ();
 		s2.Stop ();
 	}
 	
 	public void UnMute()
 	{
+		muted = false;
 		MusicSettingChanged(Welrinor.WelrinorSingleton<Welrinor.WelrinorSetting> .Instance.userSetting.musicOn);
 	}
 
@@ -141,6 +144,12 @@ public class BgMusicManager : WelrinorSingletonSafe<BgMusicManager>
 		{
 			toPlay.clip = clip;
             prevClip = clip; // need to be set and cleared a bunch for this logic to work
+			// Muted or switched off meanwhile: the clip waits on its source for UnMute or the setting.
+			if (muted || !Welrinor.WelrinorSingleton<Welrinor.WelrinorSetting> .Instance.userSetting.musicOn)
+			{
+				SetAudioVolume(toPlay, maxVol);
+				return;
+			}
 			toPlay.Play();
 			volUpTween = TweenVol(toPlay, 0, maxVol, 0.8f * time);
 		}

@@ -93,6 +93,9 @@ public class BranchPairSetup : MonoBehaviour
 	{
 		// Waits frame by frame until a button for this level exists.
 		yield return new WaitUntil(() => FindSpawnedLevelButton(level) != null);
+		// A second call for the same level may have waited too; only the first places a box.
+		if (spawnedBoxes.ContainsKey(level))
+			yield break;
 		
 		// wait until there are is a button on the level
 		

@@ -16,7 +16,7 @@ public class ComingSoonButton : WelrinorButtonInteractable {
         if (newLevelTime > System.DateTime.UtcNow) {
             extra += (newLevelTime.Subtract(System.DateTime.UtcNow)).ToWelrinorString();
         }
-        WelrinorSingletonSafe<WelrinorDialog>.Instance.Show(TextStrings.Get(Google2u.Localization.rowIds.ID_ALL_LEVELS_COMPLETED),
+        WelrinorSingletonSafe<WelrinorDialog>.Instance.Show(TextStrings.Get(Google2u.Localization.rowIds.ID_ALL_LEVELS_COMPLETED) + extra,
             TextStrings.Get(Google2u.Localization.rowIds.ID_THANK_YOU) + "!",
             icon: WelrinorSingletonSafe<SpriteLoader>.Instance.others.comingSoon,
             showEffect: TweenMe.ShowEffect.Scale0to1);

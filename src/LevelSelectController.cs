@@ -240,6 +240,12 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 	public void OnDisable()
 	{
 		StopAllCoroutines();
+		// An auto-scroll stopped midway gives the scroller back, so it can run again.
+		if (isAutoScrolling)
+		{
+			isAutoScrolling = false;
+			TouchScroller.Enabled = true;
+		}
 		preLevelPopup.Clean ();
 		NeedShowPlayDialog = false;
 	}

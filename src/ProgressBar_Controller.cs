@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A fill bar: CurValue is the filled part from 0 to 1 (more shows it full); MaxRange is the count the full bar stands for.
+/// A fill bar: CurValue out of MaxRange (set MaxRange first); more than MaxRange shows it full.
 /// </summary>
 public class ProgressBar_Controller : MonoBehaviour
 {
@@ -12,7 +12,7 @@ public class ProgressBar_Controller : MonoBehaviour
 
     public float CurValue
     {
-        get { return fill.fillAmount; }
-        set { fill.fillAmount = Mathf.Clamp01(value); }
+        get { return fill.fillAmount * MaxRange; }
+        set { fill.fillAmount = MaxRange > 0 ? Mathf.Clamp01(value / MaxRange) : 1f; }
     }
 }

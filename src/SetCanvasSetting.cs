@@ -54,11 +54,11 @@ public class SetCanvasSetting : MonoBehaviour
             // Height over width, e.g. 1920/1080 is about 1.78, which matches width; 4:3 screens at
             // 1.33 or below match height; ratios between keep the current value.
             float ratio = ((float)Screen.height) / Screen.width;
-            if (ratio >= 1.7778f)
+            if (ratio >= 16f / 9f)
             {
                 cs.matchWidthOrHeight = 0f;
             }
-            else if (ratio <= 1.3333f)
+            else if (ratio <= 4f / 3f)
             {
                 cs.matchWidthOrHeight = 1f;
             }

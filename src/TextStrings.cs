@@ -76,9 +76,8 @@ public class TextStrings : WelrinorSingleton<TextStrings>
     {
       if (systemLanguage.Equals(row[index], StringComparison.OrdinalIgnoreCase))
       {
-        // This checks the current LanguageCode, not the matched column, so a match is accepted
-        // whenever the current code is supported.
-        if (IsSupported(LanguageCode))
+        // The matched column is taken only when its code cell is non-empty.
+        if (IsSupported(Google2u.Localization.Instance.GetRow(rowIds.HEADER_CODE).GetStringDataByIndex(index)))
         {
           LanguageCode = Google2u.Localization.Instance.GetRow(rowIds.HEADER_CODE).GetStringDataByIndex(index);
           PlayerPrefs.SetString(PP_KEY, LanguageCode);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
@@ -49,9 +50,9 @@ public class TimelyEventsManager
 			this.eventName = eventName;
 			this.numCoins = numCoins;
 			this.key = key;
-			// With no saved key the event is available immediately. The stored string is parsed
-			// with the current culture, the same culture used when it was written.
-			nextTime = DateTime.Parse(ObscuredPrefs.GetString(key, UnbiasedTime.Instance.Now().ToString()));
+			// With no saved key the event is available immediately. The stored string is written and
+			// parsed in the invariant culture, so a change of device language or region still reads it.
+			nextTime = DateTime.Parse(ObscuredPrefs.GetString(key, UnbiasedTime.Instance.Now().ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
 			this.refreshDelayInSeconds = refreshDelayInSeconds;
 		}
 	}
@@ -96,7 +97,7 @@ public class TimelyEventsManager
 		BonusEventInfo[index].nextTime = UnbiasedTime.Instance.Now().AddSeconds(bonusEventInfo[index].refreshDelayInSeconds);
 		if (bonusEventInfo[index].key != null)
 		{
-			ObscuredPrefs.SetString(bonusEventInfo[index].key, bonusEventInfo[index].nextTime.ToString());
+			ObscuredPrefs.SetString(bonusEventInfo[index].key, bonusEventInfo[index].nextTime.ToString(CultureInfo.InvariantCulture));
 		}
 	}
 }

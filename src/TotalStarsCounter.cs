@@ -46,8 +46,8 @@ public class TotalStarsCounter : WelrinorText
 	void UpdateText()
 	{
 		
-			// Once Waitime has been set to 5 on a region boundary, it stays 5 for every later
-			// update.
+			// An update on a region boundary shows after 5 seconds; any other at once.
+			Waitime = 0;
 			if ((LevelSelectController.NewUnlockedLevel-1) % 20 == 0)
 			{
 				print("condition is true");

@@ -518,7 +518,7 @@ public class TourneyPopup : EverActivePopup
         ResetDefaults();
         TourneyHeader.Set(TextStrings.Get(Localization.rowIds.ID_TOURNEY_COUNTRY));
         TourneyUITransitions.MoveUITo(TourneyUITransitions.Tab.Country);
-        WelrinorGoogleAnalytics.Instance.SendEventHit("TourneyButton", "TourneyButton");
+        WelrinorGoogleAnalytics.Instance.SendEventHit("TourneyButton", "TourneyCountry");
         WelrinorFire.WelrinorFirebaseAnalytics.SendButtonHit("TourneyCountry", "MapButton");
 
     }

@@ -436,8 +436,9 @@ public class TourneyUITransitions : MonoBehaviour
     {
         if (on)
         {
-            // PremiumTextInfo is already a GameObject, so .gameObject returns itself.
-            PremiumTextInfo.gameObject.SetActive(true);
+            // PremiumTextInfo is already a GameObject, so .gameObject returns itself. Once the
+            // tournament has ended, the reward notice stays in place of either info.
+            PremiumTextInfo.gameObject.SetActive(!RewardTextInfo.activeSelf);
             NormalTextInfo.gameObject.SetActive(false);
             PopupBG.sprite = PopupPremiumBg;
             HeaderBG.sprite = HeaderPremiumBg;
@@ -458,7 +459,7 @@ public class TourneyUITransitions : MonoBehaviour
             PremiumTextInfo.gameObject.SetActive(false);
             PremiumHeaderText.SetActive(false);
             NormalHeaderText.SetActive(true);
-            NormalTextInfo.gameObject.SetActive(true);
+            NormalTextInfo.gameObject.SetActive(!RewardTextInfo.activeSelf);
 
         }
     }

@@ -29,11 +29,12 @@ public class UnicodeManualText : WelrinorText
 
   public void SetUnicode(string val)
   {
-    // Only marks the label; the font itself is not changed here.
+    // Switches the label to the shared Unicode fonts while a Unicode language is on.
     if (WelrinorSingleton<TextStrings>.Instance.IsUnicode && UnityEngine.Application.isPlaying)
     {
       if (isUnicode == false)
       {
+        SetFont(WelrinorSingleton<TextStrings>.Instance.unicodeFont, WelrinorSingleton<TextStrings>.Instance.unicodeFontPro);
         isUnicode = true;
       }
     }

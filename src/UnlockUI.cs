@@ -128,7 +128,7 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 		// The negative x mirrors the enemy horizontally; the boss is drawn smallest at 0.25.
 		Vector3 one = (num ? bossScale : (flag ? minibossScale : minionScale)) * (Vector3.right * -1f + Vector3.up);
 		SetSpineObject(one, SpineLoader.Instance.GetSkeletonData(toShow), showShadow: false);
-		Show(null, pivot);
+		Show(null, pivot, false, autoHide);
 	}
 
 	public void UnlockDragonTheme(EnemyTheme toUnlock, WelrinorPivot pivot, bool autoHide = false)

@@ -112,8 +112,7 @@ public class WelrinorDialogUI : MonoBehaviour, IWelrinorDialog
         tweener.ReportToFrostOverlay = false;
         tweener.Show(() =>
         {
-            // overlayBtnCtrl is not null-checked here, unlike elsewhere.
-            if (ShowOverlayOnTop && overlayBtnCtrl.GetComponent<Canvas>()!=null)  // to focus overlay BtnCtrl on top layer
+            if (ShowOverlayOnTop && overlayBtnCtrl != null && overlayBtnCtrl.GetComponent<Canvas>()!=null)  // to focus overlay BtnCtrl on top layer
             {
                 Canvas _canvas  =overlayBtnCtrl.GetComponent<Canvas>();
                 _canvas.sortingLayerName ="UI";

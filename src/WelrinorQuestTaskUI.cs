@@ -26,15 +26,13 @@ public class WelrinorQuestTaskUI : MonoBehaviour
 
         // Slider
         fill.MaxRange = task.endCounter;
-        // Sets CurValue to a fraction (counter/endCounter) even though MaxRange holds the raw
-        // target.
-        fill.CurValue = (float)task.counter / (float)task.endCounter;
+        fill.CurValue = task.counter;
 
         // Progress
         if (task.IsCompleted())
         {
             progress.Set(TextStrings.Get(Google2u.Localization.rowIds.ID_COMPLETED));
-            // A completed task sets CurValue to the raw target, unlike the fraction used above.
+            // A completed task shows the bar full.
             fill.CurValue = task.endCounter;
         }
         else

@@ -35,7 +35,7 @@ public class WelrinorQuestUI : WelrinorUpdater
    ---------------------------------------------*/
   void EnsureTaskItems(int size)
   {
-    // Only logs; more tasks than rows will still throw in the loop in OnEnable.
+    // Only logs; the loop in OnEnable shows as many tasks as there are rows.
     if (taskList.Length < size)
     {
       WelrinorLog.Error("Quest have more than planned [" + taskList.Length + "] items :" + size);
@@ -61,6 +61,8 @@ public class WelrinorQuestUI : WelrinorUpdater
       EnsureTaskItems(quest.tasks.Count);
       foreach (var task in quest.tasks)
       {
+        if (index >= taskList.Length)
+          break;
         taskList[index++].Initialize(task);
       }
       CheckQuest();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -140,7 +141,11 @@ public class AudioTests : World
         Assert.True(GameHost.Tap("PlayButton"));
         Assert.True(Find<Transform>("LifeBonusReady").gameObject.activeSelf);
 
+        // Saved in one region's format and read back after the device moves to another.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         TimelyEventsManager.ResetTime(TimelyEventsManager.BonusEvents.Life);
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
         Host.Run(100f);
         Assert.False(Find<Transform>("LifeBonusReady").gameObject.activeSelf);
         Assert.InRange(Find<Image>("LifeBonusFill").fillAmount, 0.09f, 0.11f);
@@ -149,6 +154,7 @@ public class AudioTests : World
         Host.Quit();
         GameHost.Start(SaveDir);
         TimelyEventsManager.Initilize();
+        CultureInfo.CurrentCulture = culture;
         Assert.True(GameHost.Tap("PlayButton"));
         Assert.False(Find<Transform>("LifeBonusReady").gameObject.activeSelf);
         Assert.InRange(Find<Image>("LifeBonusFill").fillAmount, 0f, 0.1f);

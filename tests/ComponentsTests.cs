@@ -35,6 +35,15 @@ public class ComponentsTests : World
         Assert.False(hand.activeSelf);
         Host.Run(1.1f);
         Assert.True(hand.activeSelf);
+
+        // The menu's fade-in starts from opaque each time it is shown.
+        CanvasRenderer fade = Menu("FadeIn").GetComponent<CanvasRenderer>();
+        Assert.Equal(0f, fade.GetAlpha());
+        Menu("FadeIn").SetActive(false);
+        Menu("FadeIn").SetActive(true);
+        Assert.Equal(1f, fade.GetAlpha());
+        Host.Run(1.5f);
+        Assert.InRange(fade.GetAlpha(), 0.4f, 0.6f);
     }
 
     [Fact]
@@ -90,6 +99,12 @@ public class ComponentsTests : World
         Assert.Equal("sgnitteS", MenuText("SettingsPanel/Title"));
         Assert.Equal("Settings", Menu("SettingsPanel/Title").GetComponent<UnicodeText>().Get());
 
+        // A manual label set as Unicode takes the Unicode font while such a language is on.
+        var playerName = Menu("SettingsPanel/PlayerName").GetComponent<UnicodeManualText>();
+        playerName.SetUnicode("名前");
+        Assert.NotNull(playerName.GetFont());
+        Assert.Same(TextStrings.Instance.unicodeFont, playerName.GetFont());
+
         TextStrings.Instance.Initialize("FR");
         Assert.Equal("Français", MenuText("SettingsPanel/Language"));
         Assert.Equal("Settings", MenuText("SettingsPanel/Title"));
@@ -114,5 +129,15 @@ public class ComponentsTests : World
         Host.Frame();
         Assert.Equal(2, changes);
         Assert.Equal(DeviceOrientationMonitor.Orientation.PORTRAIT, monitor.orientation);
+
+        // The dialogs' canvas matches height on a 4:3 portrait screen and width on a 16:9 one.
+        GameObject dialogs = Object.FindObjectOfType<WelrinorDialog>().gameObject;
+        foreach ((int width, int height, float match) in new[] { (1536, 2048, 1f), (1080, 1920, 0f) })
+        {
+            Host.SetScreen(width, height);
+            dialogs.SetActive(false);
+            dialogs.SetActive(true);
+            Assert.Equal(match, dialogs.GetComponent<CanvasScaler>().matchWidthOrHeight);
+        }
     }
 }

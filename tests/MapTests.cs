@@ -44,6 +44,20 @@ public class MapTests : World
         Assert.True(Button(4).lockIcon.activeSelf);
         Assert.Equal(Button(3).transform.position, LevelSelectController.Instance.squirrelIcon.transform.position);
         Assert.True(MapWorldManager.Instance.IsLevelLoaded(UnlockManager.WORLD_SIZE + 1));
+
+        // An auto-scroll to the marker cut short by hiding the map runs again once it is shown.
+        LevelSelectController map = LevelSelectController.Instance;
+        TouchScroller scroller = map.GetComponent<TouchScroller>();
+        scroller.scrollPosition.y += 5000f;
+        map.MoveCameraToIndicator();
+        Assert.False(TouchScroller.IsEnabled());
+        map.gameObject.SetActive(false);
+        map.gameObject.SetActive(true);
+        scroller.scrollPosition.y += 5000f;
+        map.MoveCameraToIndicator();
+        Assert.False(TouchScroller.IsEnabled());
+        Host.Run(2f);
+        Assert.True(TouchScroller.IsEnabled());
     }
 
     [Fact]

@@ -455,7 +455,7 @@ namespace Welrinor {
                     public const string ADDED_EVENT_NAME = "boost_added";
                     public const string SPEND_EVENT_NAME = "boost_spend";
 
-                    public const string BOOST_KEY = "level";
+                    public const string BOOST_KEY = "boost";
                     public const string SOURCE_KEY = "source";
                     public const string QUANTITY_KEY = "quantity";
                 }

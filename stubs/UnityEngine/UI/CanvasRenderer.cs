@@ -19,6 +19,12 @@ namespace UnityEngine
             return Mathf.Lerp(fromAlpha, toAlpha, (now - fadeStart) / fadeDuration);
         }
 
+        public void SetAlpha(float alpha)
+        {
+            fromAlpha = toAlpha = alpha;
+            fadeDuration = 0f;
+        }
+
         internal void FadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
             fromAlpha = GetAlpha();
