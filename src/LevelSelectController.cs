@@ -240,12 +240,8 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 	public void OnDisable()
 	{
 		StopAllCoroutines();
-		// An auto-scroll stopped midway gives the scroller back, so it can run again.
-		if (isAutoScrolling)
-		{
-			isAutoScrolling = false;
-			TouchScroller.Enabled = true;
-		}
+		// An auto-scroll stopped midway can run again; Clean below gives the scroller back.
+		isAutoScrolling = false;
 		preLevelPopup.Clean ();
 		NeedShowPlayDialog = false;
 	}
