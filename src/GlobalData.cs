@@ -168,13 +168,13 @@ public class GlobalData
    }
 
    /// <summary>
-   /// Integer division floors to the gap. For Boss at 235, temp 1 gives 300 and temp 0 gives 200.
+   /// Integer division floors to the gap. For Boss at 235, levelsAhead 1 gives 300 and levelsAhead 0 gives 200.
    /// At exactly 300, previous is 300 itself.
    /// </summary>
-   public static int GetDragonLevel(int level, int temp, EnemyTheme enemyTheme = EnemyTheme.Boss)
+   public static int GetDragonLevel(int level, int levelsAhead, EnemyTheme enemyTheme = EnemyTheme.Boss)
    {
       int battleLevelGap = enemyTheme == EnemyTheme.Boss ? 100 : 50;
-      return level / battleLevelGap * battleLevelGap + temp * battleLevelGap;
+      return level / battleLevelGap * battleLevelGap + levelsAhead * battleLevelGap;
    }
 
    public static bool IsNeverlandActive {
