@@ -418,24 +418,23 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 
 	public Vector2 UnlockedBoosterPosition(BoostType boostType, Transform darkBGParent)
 	{
-		int boostButtonRectTransform = GetBoostButtonRectTransform(boostType);
+		int boostButtonIndex = GetBoostButtonIndex(boostType);
 		// The layout group is disabled while the position is read, so that child positions stay
 		// fixed, and enabled again afterwards.
 		boosterBar.enabled = false;
 		// The +1 offset means child 0 of the booster bar is not a booster button; e.g. the
 		// fireball index 2 reads child 3.
-		Transform childToClone = boosterBar.transform.GetChild(boostButtonRectTransform + 1).transform;
-		Vector2 boosterBarPos = new Vector2(childToClone.position.x, childToClone.position.y);
+		Transform boosterSlot = boosterBar.transform.GetChild(boostButtonIndex + 1).transform;
+		Vector2 boosterBarPos = new Vector2(boosterSlot.position.x, boosterSlot.position.y);
 		boosterBar.enabled = true;
 		return boosterBarPos;
 	}
 
-	public int GetBoostButtonRectTransform(BoostType boostType)
+	public int GetBoostButtonIndex(BoostType boostType)
 	{
 		// Bomb, Magic and Fireball map to 0, 1 and 2; every other type, Rope included, maps to 3.
-		int i = boostType == BoostType.Bomb ? 0 :
+		return boostType == BoostType.Bomb ? 0 :
 			boostType == BoostType.Magic ? 1 : boostType == BoostType.Fireball ? 2 : 3;
-		return i;
 	}
 
 	public void CheckForNeverlandBoost()
