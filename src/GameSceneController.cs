@@ -134,7 +134,7 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 
 	public void RestartLevelForBabyWitch()
 	{
-		WelrinorSceneManager.LoadSceneAsync(4);
+		WelrinorSceneManager.LoadSceneAsync(Constants.Levels.GAME);
 	}
 
 	public void QuitAndRestartGameUsingLife()
@@ -162,7 +162,7 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 			// inherit level-up or second-attack state.
 			LevelSelectController.UsingLevelUp = false;
 			LevelSelectController.IsSecondWitchAttack = false;
-			WelrinorSingletonSafe<WelrinorLoading>.Instance.ShowLevelLoadingEffect(4);
+			WelrinorSingletonSafe<WelrinorLoading>.Instance.ShowLevelLoadingEffect(Constants.Levels.GAME);
 		} else {
 			WelrinorSingletonSafe<PopupCanvas>.Instance.Show(PopupCanvas.PopupType.LIFE_SHOP);
 		}
@@ -202,7 +202,7 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 
 		WelrinorSingleton<BoostManager>.Instance.ClearSelectedBooster();
 		WelrinorSingletonSafe<BaseManager>.Instance.TensedAuidoStop();
-		WelrinorSingletonSafe<WelrinorLoading>.Instance.ShowLevelLoadingEffect(3);
+		WelrinorSingletonSafe<WelrinorLoading>.Instance.ShowLevelLoadingEffect(Constants.Levels.MAP);
 	}
 
 	public void GoToNextLevel()
@@ -215,7 +215,7 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 		LevelSelectController.LastVisit = nextLevel;
 		WelrinorSingleton< BoostManager>.Instance.ClearSelectedBooster ();
 		GlobalData.SetCurrentLevel (nextLevel);
-		WelrinorSingletonSafe<WelrinorLoading>.Instance.ShowLevelLoadingEffect (4);
+		WelrinorSingletonSafe<WelrinorLoading>.Instance.ShowLevelLoadingEffect (Constants.Levels.GAME);
 	}
 
 	void OnDestroy() 
