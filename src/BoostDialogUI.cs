@@ -76,7 +76,7 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
 
         // The true argument also collects inactive children. The items sit under content, which is
         // switched off on the next line and stays off until Show.
-        buyBoostItems = (BuyBoostItemUI[])GetComponentsInChildren<BuyBoostItemUI>(true);
+        buyBoostItems = GetComponentsInChildren<BuyBoostItemUI>(true);
 
         content.gameObject.SetActive(false);
         coins.gameObject.SetActive(false);
