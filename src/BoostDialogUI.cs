@@ -702,23 +702,23 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
         WelrinorSingletonScene<GameSceneController>.Instance.EnableBottomPanel = false;
         isBoostFlying = true;
 
-        var temp = Instantiate(imgPrefab);
+        var flyingIcon = Instantiate(imgPrefab);
         // The false argument keeps the prefab's local values, so the icon is placed inside this
         // canvas before its position is set.
-        temp.transform.SetParent(transform, false);
-        temp.GetComponent<Image>().sprite = icon;
+        flyingIcon.transform.SetParent(transform, false);
+        flyingIcon.GetComponent<Image>().sprite = icon;
         if (spawnPos != null)
         {
-            temp.transform.position = spawnPos.position;
+            flyingIcon.transform.position = spawnPos.position;
         }
-        temp.SetActive(true);
-        temp.transform.localScale = new Vector3(1.35f, 1.35f, 1.35f);
+        flyingIcon.SetActive(true);
+        flyingIcon.transform.localScale = new Vector3(1.35f, 1.35f, 1.35f);
 
         // The target is read once at the start. If the loaded bubble moves during the flight, the
         // icon still ends at the old spot.
         Vector3 target = controller.GetLoadedBubblePos();
 
-        LeanTween.move(temp, target, 0.5f)
+        LeanTween.move(flyingIcon, target, 0.5f)
             .setEase(LeanTweenType.easeInOutExpo)
             .setOnComplete(() =>
             {
@@ -728,7 +728,7 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
                 isBoostFlying = false;
                 WelrinorSingletonScene<GameplayController>.Instance.IsGameTouchActive = true;
                 WelrinorSingletonScene<GameSceneController>.Instance.EnableBottomPanel = true;
-                Destroy(temp);
+                Destroy(flyingIcon);
             });
     }
 }
