@@ -99,7 +99,7 @@ public class ContinueUI : MonoBehaviour
             description.Set(TextStrings.GetFmt(Google2u.Localization.rowIds.ID_CONTINUE_DESCRIPTION, CONTINUE_BALLS));
             // continueCounter must stay a valid index into ContinueCost. ContinuePressed clamps it
             // to Length - 1 after each purchase.
-            continuePrice = (int)(Mathf.Min(AppConfig.MAX_CONTINUE_COST, (int)(AppConfig.ConfigAdjustFactor * AppConfig.ContinueCost[continueCounter])));
+            continuePrice = Mathf.Min(AppConfig.MAX_CONTINUE_COST, (int)(AppConfig.ConfigAdjustFactor * AppConfig.ContinueCost[continueCounter]));
             costText.Set(WelrinorStringLib.getNumberString(continuePrice, true));
             videoBubbleText.Set("+" + videoBubbles);
         }

@@ -130,7 +130,7 @@ namespace Welrinor
             }
 
             // RoundToInt rounds .5 to the even integer.
-            int result = (int)Mathf.RoundToInt(weightedSum / division);
+            int result = Mathf.RoundToInt(weightedSum / division);
             return (PlaySkill)Mathf.Clamp(result, (int)PlaySkill.VERY_WEAK, (int)PlaySkill.VERY_STRONG);
         }
     }
