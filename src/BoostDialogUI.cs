@@ -554,7 +554,7 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
                  if (showToast)
                 {
                     // The toast text is filled in with the fixed number 5.
-                    WelrinorToast.Instance.Show(TextStrings.GetFmt(rowIds.ID_PLUS_BALLS_AWARDED, 5), 4f);
+                    WelrinorToast.Instance.Show(TextStrings.GetFmt(rowIds.ID_PLUS_BALLS_AWARDED, GameplayController.PLUS_BALLS), 4f);
                 }
                 break;
             case BoostType.Splash:

@@ -315,7 +315,7 @@ public class BoostManager : WelrinorSingleton<BoostManager>
 			}
 			else if (boost == BoostType.PlusBalls)
 			{
-				WelrinorSingletonSafe<WelrinorToast>.Instance.Show(TextStrings.GetFmt(Google2u.Localization.rowIds.ID_ADDED_PLUS_BALLS, quantity, 5));
+				WelrinorSingletonSafe<WelrinorToast>.Instance.Show(TextStrings.GetFmt(Google2u.Localization.rowIds.ID_ADDED_PLUS_BALLS, quantity, GameplayController.PLUS_BALLS));
 			}
 			else if (boost == BoostType.Splash)
 			{
