@@ -5,7 +5,7 @@ public class DragonImageBlinker : ResourceImageBlinker
     public EnemyTheme me;
 
     /// <summary>
-    /// folderPath must be set before base.OnEnable, which presumably loads the images from that
+    /// folderPath must be set before base.OnEnable, which loads the images from that
     /// folder.
     /// </summary>
     void OnEnable()

@@ -96,7 +96,7 @@ public class DragonItem : MonoBehaviour, IGameplayAnim
 
     /// <summary>
     /// A fallback that returns to idle once hitDuration has passed since the hit. However, isHit is
-    /// never set to true in the shown code.
+    /// never set to true.
     /// </summary>
     private void FixingHitAnimation()
     {
