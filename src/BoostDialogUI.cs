@@ -553,7 +553,6 @@ public class BoostDialogUI : WelrinorSingletonSafe<BoostDialogUI>
                 controller.ActivatePlusBallsBoost();
                  if (showToast)
                 {
-                    // The toast text is filled in with the fixed number 5.
                     WelrinorToast.Instance.Show(TextStrings.GetFmt(rowIds.ID_PLUS_BALLS_AWARDED, GameplayController.PLUS_BALLS), 4f);
                 }
                 break;

@@ -424,7 +424,7 @@ public class GameSceneController : WelrinorSingletonScene<GameSceneController>
 		boosterBar.enabled = false;
 		// The +1 offset means child 0 of the booster bar is not a booster button; e.g. the
 		// fireball index 2 reads child 3.
-		Transform boosterSlot = boosterBar.transform.GetChild(boostButtonIndex + 1).transform;
+		Transform boosterSlot = boosterBar.transform.GetChild(boostButtonIndex + 1);
 		Vector2 boosterBarPos = new Vector2(boosterSlot.position.x, boosterSlot.position.y);
 		boosterBar.enabled = true;
 		return boosterBarPos;
