@@ -137,11 +137,9 @@ public class GameServiceManager : WelrinorSingleton<GameServiceManager>
             return false;
         }
 
-        // The thresholds are literals rather than AchievementValues.RICH/RICHER/RICHEST, so a
-        // change to those constants does not reach this check.
-        return SubmitAchievement(gems, 200, AchievementIds.RICH, AchievementIds.RICHER) ||
-            SubmitAchievement(gems, 500, AchievementIds.RICHER, AchievementIds.RICHEST) ||
-            SubmitAchievement(gems, 5000, AchievementIds.RICHEST);
+        return SubmitAchievement(gems, AchievementValues.RICH, AchievementIds.RICH, AchievementIds.RICHER) ||
+            SubmitAchievement(gems, AchievementValues.RICHER, AchievementIds.RICHER, AchievementIds.RICHEST) ||
+            SubmitAchievement(gems, AchievementValues.RICHEST, AchievementIds.RICHEST);
     }
 
 
