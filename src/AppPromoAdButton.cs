@@ -40,7 +40,7 @@ public class AppPromoAdButton : CancelAutoPlayButton
 	int GetMinCrossPromoteLevel()
 	{
 		// Scene build index 4 raises the unlock threshold from 16 to 21 levels.
-		if (SceneManager.GetActiveScene().buildIndex == 4)
+		if (SceneManager.GetActiveScene().buildIndex == Constants.Levels.GAME)
 		{
 			return SECOND_MIN_LEVEL;
 		}
@@ -133,7 +133,7 @@ public class AppPromoAdButton : CancelAutoPlayButton
 	{
 		base.OnClick ();
 		// Build index 3 counts as the map; every other scene is reported as in-game.
-		string levelDir = SceneManager.GetActiveScene().buildIndex == 3 ? "MapCrossPromo" : "GameCrossPromo";
+		string levelDir = SceneManager.GetActiveScene().buildIndex == Constants.Levels.MAP ? "MapCrossPromo" : "GameCrossPromo";
 
 		WelrinorSingleton<WelrinorGoogleAnalytics>.Instance.SendEventHit("Button", "WelrinorCrossPromo", levelDir);
 

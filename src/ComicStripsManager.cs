@@ -92,7 +92,7 @@ public class ComicStripsManager : MonoBehaviour {
     }
 
     public void KillScene() {
-        WelrinorSceneManager.LoadSceneAsync(2);
+        WelrinorSceneManager.LoadSceneAsync(Constants.Levels.MENU);
     }
 
     public void BtnSkipDelay() {
