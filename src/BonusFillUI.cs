@@ -80,7 +80,7 @@ public class BonusFillUI : MonoBehaviour
 	
 	void Update ()
     {
-        float fill = 0;
+        float secondsLeft = 0;
 
         // Refreshes every frame, so a changed next fire time shows up at once.
         Refresh();
@@ -89,17 +89,17 @@ public class BonusFillUI : MonoBehaviour
 		{
             // Seconds left until the bonus fires, measured against the unbiased clock; zero or
             // less means the bonus is ready.
-            fill = (float)fireTime.Subtract(UnbiasedTime.Instance.Now()).TotalSeconds;
+            secondsLeft = (float)fireTime.Subtract(UnbiasedTime.Instance.Now()).TotalSeconds;
 		}
 
-        if(fill > 0)
+        if(secondsLeft > 0)
         {
             bonusReady = false;
 
             if(image != null)
             {
                 // Fill grows as time runs out; for example, 1800 s left of 7200 gives 0.75.
-                image.fillAmount = 1.0f - (fill / totalSeconds);
+                image.fillAmount = 1.0f - (secondsLeft / totalSeconds);
             }
 
             if (animatedObjToActivate != null)
@@ -124,7 +124,7 @@ public class BonusFillUI : MonoBehaviour
 
             if (text != null)
             {
-                text.text = new TimeSpan(0, 0, (int)fill).ToWelrinorString();
+                text.text = new TimeSpan(0, 0, (int)secondsLeft).ToWelrinorString();
             }
         }
         else if(!bonusReady)
