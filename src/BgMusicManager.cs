@@ -129,16 +129,16 @@ public class BgMusicManager : WelrinorSingletonSafe<BgMusicManager>
 		// Cancels any earlier fades so two transitions never drive the same sources at once.
 		Clear();
 		WelrinorAudioSource toPlay = s1;
-		WelrinorAudioSource rele = s2;
+		WelrinorAudioSource toFadeOut = s2;
 		if(toggle)
 		{
 			toPlay = s2;
-			rele = s1;
+			toFadeOut = s1;
 		}
 		
 		toggle = !toggle;
 		
-		volDownTween = TweenVol(rele, rele.volume, 0, 0.7f * time);
+		volDownTween = TweenVol(toFadeOut, toFadeOut.volume, 0, 0.7f * time);
 		// The new clip starts while the old one is still fading out, so the two overlap.
 		delayTween = LeanTween.delayedCall(gameObject, 0.25f * time, ()=>
 		{
