@@ -25,13 +25,13 @@ public class CopyText : MonoBehaviour
     public void ChangeNow()
     {
         // int.Parse throws if FromText does not hold a whole number.
-        int Int = int.Parse(FromText.Get());
+        int number = int.Parse(FromText.Get());
         if(!StopCopy) {
-            if (Int == 0) {
+            if (number == 0) {
                 StopCopy = true;
             }            
-            Int++;
-            ToText.Set(Int+"");
+            number++;
+            ToText.Set(number+"");
         }
         else
         {
