@@ -44,8 +44,7 @@ public class DynamicLayoutSpacing : MonoBehaviour
             // 1000 = 40.
             width = (width < THRESHOLD_WIDTH ?  minSpacingPercentage : maxSpacingPercentage)  * width;
             // Only horizontal grid spacing is set; vertical spacing is zero.
-            var spac = new Vector2 (width, 0);
-            layoutGrid.spacing = spac;
+            layoutGrid.spacing = new Vector2 (width, 0);
         }
         else
         {
