@@ -105,7 +105,6 @@ public class AppVersionReader : WelrinorSingleton<AppVersionReader>
                 if (splitted.Length <= (int)AppVersionFields.LatestVersion) continue;
                 string gameId = string.Empty;
                 string platform = string.Empty;
-                AppVersionInfo appVersion = default(AppVersionInfo);
                 if (!string.IsNullOrEmpty(splitted[(int)AppVersionFields.GameId]))
                 {
                     gameId = splitted[(int)AppVersionFields.GameId];
@@ -118,12 +117,11 @@ public class AppVersionReader : WelrinorSingleton<AppVersionReader>
                 {
                     if (string.Equals(gameId,GetMyGameId(),StringComparison.OrdinalIgnoreCase) && string.Equals(platform,GetMyPlatform(),StringComparison.OrdinalIgnoreCase))
                     {
-                        appVersion = new AppVersionInfo()
+                        return new AppVersionInfo()
                         {
                             MinimumVersionRequired = splitted[(int)AppVersionFields.MinimumVersion],
                             LatestGameVersion = splitted[(int)AppVersionFields.LatestVersion]
                         };
-                        return appVersion;
                     }
                     
                 }
