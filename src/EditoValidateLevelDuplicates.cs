@@ -4,7 +4,7 @@ using Welrinor;
 using Spine.Unity;
 
 /// <summary>
-/// An empty component. The class name differs from its file name, EditoDuplicateChecker.
+/// An empty component.
 /// </summary>
 public class EditoValidateLevelDuplicates : MonoBehaviour {
 }
