@@ -200,7 +200,7 @@ public class Loader : MonoBehaviour
 
         // Scene 1 has to finish loading before LoadData, since the services set up there run after
         // it.
-        var loader = WelrinorSceneManager.LoadSceneAsync(1);
+        var loader = WelrinorSceneManager.LoadSceneAsync(Constants.Levels.UILOADER);
 
         yield return new WaitUntil(() => loader.isDone);
 
