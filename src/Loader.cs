@@ -192,8 +192,8 @@ public class Loader : MonoBehaviour
 
         if (shader != null)
         {            
-            LeanTween.value(shader.intensity, 0f, 1.5f).setOnUpdate((float obj)=>{
-                shader.intensity = obj;
+            LeanTween.value(shader.intensity, 0f, 1.5f).setOnUpdate((float intensity)=>{
+                shader.intensity = intensity;
             });
         }
 
