@@ -1,15 +1,15 @@
 public class TweenNumber : WelrinorText
 {
-    private int num;
+    private int target;
 
     private void OnEnable()
     {
         // Counts up from 0 to the number in the text at the first enable, kept so a later enable
         // counts to it again rather than to the half-counted text; non-numeric, zero or negative
         // text is left alone.
-        if (num > 0 || int.TryParse(Get(), out num) && num > 0)
+        if (target > 0 || int.TryParse(Get(), out target) && target > 0)
         {
-            LeanTween.value(gameObject, (val) => { Set(((int) (val)).ToString()); }, 0, num, GetTweenTime(num));
+            LeanTween.value(gameObject, (val) => { Set(((int) (val)).ToString()); }, 0, target, GetTweenTime(target));
         }
     }
 
