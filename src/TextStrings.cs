@@ -22,9 +22,9 @@ public class TextStrings : WelrinorSingleton<TextStrings>
   {
     // Every enum value is added by its name, so two members sharing a name would throw here at
     // type load.
-    foreach (rowIds val in Enum.GetValues(typeof(rowIds)))
+    foreach (rowIds id in Enum.GetValues(typeof(rowIds)))
     {
-      idMapping.Add(val.ToString(), val);
+      idMapping.Add(id.ToString(), id);
     }
   }
 
