@@ -27,7 +27,7 @@ public class UnicodeManualText : WelrinorText
     }
   }
 
-  public void SetUnicode(string val)
+  public void SetUnicode(string text)
   {
     // Switches the label to the shared Unicode fonts while a Unicode language is on.
     if (WelrinorSingleton<TextStrings>.Instance.IsUnicode && UnityEngine.Application.isPlaying)
@@ -38,10 +38,10 @@ public class UnicodeManualText : WelrinorText
         isUnicode = true;
       }
     }
-    Set(val);
+    Set(text);
   }
 
-  public void SetPlain(string val)
+  public void SetPlain(string text)
   {
     if (UnityEngine.Application.isPlaying)
     {
@@ -52,6 +52,6 @@ public class UnicodeManualText : WelrinorText
         isUnicode = false;
       }
     }
-    Set(val);
+    Set(text);
   }
 }
