@@ -20,40 +20,40 @@ namespace Welrinor
 
         Dictionary<IBlockableCanvas, SortOrder> prevOrder =
             new Dictionary<IBlockableCanvas, SortOrder>();
-        public void Add(IBlockableCanvas obj)
+        public void Add(IBlockableCanvas canvas)
         {
-            if (!canvasList.IsEmpty() && obj.IsBlockable())
+            if (!canvasList.IsEmpty() && canvas.IsBlockable())
             {
                 canvasList.Peek().DeActive();
             }
             // Adding the same canvas again moves it to the top instead of duplicating it.
-            if (canvasList.Contains(obj))
-                canvasList.Remove(obj);
+            if (canvasList.Contains(canvas))
+                canvasList.Remove(canvas);
             // Only the first original order is saved, so a re-add does not overwrite it with the
             // managed order.
-            if (!prevOrder.ContainsKey(obj))
+            if (!prevOrder.ContainsKey(canvas))
             {
-                prevOrder.Add(obj, obj.GetOrder());
+                prevOrder.Add(canvas, canvas.GetOrder());
             }
-            obj.SetOrder(new SortOrder(LAYER_NAME, ++index));
-            canvasList.Push(obj);
-            obj.Active();
+            canvas.SetOrder(new SortOrder(LAYER_NAME, ++index));
+            canvasList.Push(canvas);
+            canvas.Active();
         }
 
         /// <summary>
         /// Restores the saved order and reactivates the new top canvas.
         /// </summary>
-        public void Remove(IBlockableCanvas obj)
+        public void Remove(IBlockableCanvas canvas)
         {
-            obj.DeActive();
-            if (prevOrder.ContainsKey(obj))
+            canvas.DeActive();
+            if (prevOrder.ContainsKey(canvas))
             {
-                obj.SetOrder(prevOrder[obj]);
-                prevOrder.Remove(obj);
+                canvas.SetOrder(prevOrder[canvas]);
+                prevOrder.Remove(canvas);
             }
-            canvasList.Remove(obj);
+            canvasList.Remove(canvas);
 
-            if (!canvasList.IsEmpty() && obj.IsBlockable())
+            if (!canvasList.IsEmpty() && canvas.IsBlockable())
                 canvasList.Peek().Active();
         }
     }
