@@ -47,12 +47,9 @@ public class WelrinorButtonAnimated : WelrinorButtonInteractable
         }
     }
 
-    /// <summary>
-    /// The parameter shadows the field; this.anim is the Animator, anim is the flag.
-    /// </summary>
-    public void ShowHelp(bool anim = true)
+    public void ShowHelp(bool animate = true)
     {
-        if (anim && this.anim.isActiveAndEnabled)
+        if (animate && this.anim.isActiveAndEnabled)
             this.anim.SetTrigger("Help");
 
         // The arrow is built once and then only toggled; with mode NONE no arrow is ever made.
