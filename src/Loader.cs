@@ -192,15 +192,15 @@ public class Loader : MonoBehaviour
 
         if (shader != null)
         {            
-            LeanTween.value(shader.intensity, 0f, 1.5f).setOnUpdate((float obj)=>{
-                shader.intensity = obj;
+            LeanTween.value(shader.intensity, 0f, 1.5f).setOnUpdate((float intensity)=>{
+                shader.intensity = intensity;
             });
         }
 
 
         // Scene 1 has to finish loading before LoadData, since the services set up there run after
         // it.
-        var loader = WelrinorSceneManager.LoadSceneAsync(1);
+        var loader = WelrinorSceneManager.LoadSceneAsync(Constants.Levels.UILOADER);
 
         yield return new WaitUntil(() => loader.isDone);
 
