@@ -123,11 +123,11 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 		titleText.autoSetText = false;
 		titleText.Set(title);
 		descriptionText.Set(desc);
-		bool num = toShow == EnemyTheme.Boss;
-		bool flag = toShow == EnemyTheme.Minion_Second;
+		bool isBoss = toShow == EnemyTheme.Boss;
+		bool isMiniBoss = toShow == EnemyTheme.Minion_Second;
 		// The negative x mirrors the enemy horizontally; the boss is drawn smallest at 0.25.
-		Vector3 one = (num ? bossScale : (flag ? minibossScale : minionScale)) * (Vector3.right * -1f + Vector3.up);
-		SetSpineObject(one, SpineLoader.Instance.GetSkeletonData(toShow), showShadow: false);
+		Vector3 scale = (isBoss ? bossScale : (isMiniBoss ? minibossScale : minionScale)) * (Vector3.right * -1f + Vector3.up);
+		SetSpineObject(scale, SpineLoader.Instance.GetSkeletonData(toShow), showShadow: false);
 		Show(null, pivot, false, autoHide);
 	}
 
@@ -148,11 +148,11 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 			titleText.Refresh();
 			descriptionText.Set(toUnlock.GetName());
 		}
-		bool num = toUnlock == EnemyTheme.Boss;
-		bool flag = toUnlock == EnemyTheme.Minion_Second;
-		Vector3 one = (num ? bossScale : (flag ? minibossScale : minionScale)) * (Vector3.right * -1f + Vector3.up);
-		print("to unlock dragon boss" + num + "mini boss" + flag);
-		SetSpineObject(one, SpineLoader.Instance.GetSkeletonData(toUnlock), showShadow: false);
+		bool isBoss = toUnlock == EnemyTheme.Boss;
+		bool isMiniBoss = toUnlock == EnemyTheme.Minion_Second;
+		Vector3 scale = (isBoss ? bossScale : (isMiniBoss ? minibossScale : minionScale)) * (Vector3.right * -1f + Vector3.up);
+		print("to unlock dragon boss" + isBoss + "mini boss" + isMiniBoss);
+		SetSpineObject(scale, SpineLoader.Instance.GetSkeletonData(toUnlock), showShadow: false);
 		// The pivot argument is ignored here and the current pivot is kept.
 		Show(null, WelrinorPivot.None, false, autoHide, playUnlockClip);
 	}
