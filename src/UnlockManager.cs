@@ -416,44 +416,44 @@ public class UnlockManager : WelrinorSingleton<UnlockManager>
 			}
 		}
 		characterThemeUnlockReverseMap = new Dictionary<int, CharacterTheme>();
-		foreach (KeyValuePair<CharacterTheme, int> item2 in characterThemeUnlockMap)
+		foreach (KeyValuePair<CharacterTheme, int> item in characterThemeUnlockMap)
 		{
-			ValidateEditor(item2.Value);
-			if (item2.Value > 0)
+			ValidateEditor(item.Value);
+			if (item.Value > 0)
 			{
-				characterThemeUnlockReverseMap.Add(item2.Value, item2.Key);
+				characterThemeUnlockReverseMap.Add(item.Value, item.Key);
 			}
 		}
 		dragonThemeUnlockReverseMap = new Dictionary<int, EnemyTheme>();
-		foreach (KeyValuePair<EnemyTheme, int> item3 in dragonThemeUnlockMap)
+		foreach (KeyValuePair<EnemyTheme, int> item in dragonThemeUnlockMap)
 		{
-			ValidateEditor(item3.Value);
-			if (item3.Value > 0)
+			ValidateEditor(item.Value);
+			if (item.Value > 0)
 			{
-				dragonThemeUnlockReverseMap.Add(item3.Value, item3.Key);
+				dragonThemeUnlockReverseMap.Add(item.Value, item.Key);
 			}
 		}
 		animalUnlockReverseMap = new Dictionary<int, Animals>();
-		foreach (KeyValuePair<Animals, int> item4 in animalUnlockMap)
+		foreach (KeyValuePair<Animals, int> item in animalUnlockMap)
 		{
 			// Only the obsolete animals are passed to ValidateEditor; the reverse map still takes
 			// every animal above level 0.
-			if (item4.Key == Animals.AniObsolete3 || item4.Key == Animals.AniObsolete2 || item4.Key == Animals.AniObsolete1 || item4.Key == Animals.AniObsolete4)
+			if (item.Key == Animals.AniObsolete3 || item.Key == Animals.AniObsolete2 || item.Key == Animals.AniObsolete1 || item.Key == Animals.AniObsolete4)
 			{
-				ValidateEditor(item4.Value);
+				ValidateEditor(item.Value);
 			}
-			if (item4.Value > 0)
+			if (item.Value > 0)
 			{
-				animalUnlockReverseMap.Add(item4.Value, item4.Key);
+				animalUnlockReverseMap.Add(item.Value, item.Key);
 			}
 		}
 		boostUnlockReverseMap = new Dictionary<int, BoostType>();
-		foreach (KeyValuePair<BoostType, int> item5 in boostUnlockMap)
+		foreach (KeyValuePair<BoostType, int> item in boostUnlockMap)
 		{
-			ValidateEditor(item5.Value);
-			if (item5.Value > 0)
+			ValidateEditor(item.Value);
+			if (item.Value > 0)
 			{
-				boostUnlockReverseMap.Add(item5.Value, item5.Key);
+				boostUnlockReverseMap.Add(item.Value, item.Key);
 			}
 		}
 	}
