@@ -24,7 +24,7 @@ public class SpinWheelButton : CancelAutoPlayButton {
 		base.OnEnable();
 
 		// The wheel stays locked until level 15 is unlocked, except in test builds.
-		bool isLocked = !AppConfig.TEST && WelrinorSingleton<UnlockManager>.Instance.MaxLevelUnlocked < 15;
+		bool isLocked = !AppConfig.TEST && WelrinorSingleton<UnlockManager>.Instance.MaxLevelUnlocked < UnlockManager.SpinWheelUnlockLevel;
 		List<Image> images = new List<Image>(GetComponentsInChildren<Image>(true));
 		// GetComponentsInChildren may already include this object's own Image; null entries are
 		// skipped below.
