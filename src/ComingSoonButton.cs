@@ -3,7 +3,7 @@ using Welrinor;
 public class ComingSoonButton : WelrinorButtonInteractable {
     protected override void OnClick() {
         // The button responds only once level 5000 is unlocked. Below that, clicks are ignored.
-        if (WelrinorSingleton<UnlockManager>.Instance.MaxLevelUnlocked >= 5000) {
+        if (WelrinorSingleton<UnlockManager>.Instance.MaxLevelUnlocked >= GameConfig.MAX_LEVEL) {
             base.OnClick();
             ShowComingSoonDialog();
         }

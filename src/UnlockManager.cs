@@ -159,7 +159,7 @@ public class UnlockManager : WelrinorSingleton<UnlockManager>
 		{
 			// The stored value is clamped to 1..5000, so a missing or zero value still counts as
 			// level 1 and nothing past 5000 unlocks.
-			return Mathf.Clamp(LevelPlayerPrefs.GetMaxUnlockedLevel(), 1, 5000);
+			return Mathf.Clamp(LevelPlayerPrefs.GetMaxUnlockedLevel(), 1, GameConfig.MAX_LEVEL);
 		}
 	}
 
@@ -676,10 +676,10 @@ public class UnlockManager : WelrinorSingleton<UnlockManager>
 		{
 			if (gateLevels[i] > MaxLevelUnlocked)
 			{
-				return Mathf.Min(5000, gateLevels[i] - 1);
+				return Mathf.Min(GameConfig.MAX_LEVEL, gateLevels[i] - 1);
 			}
 		}
-		return 5000;
+		return GameConfig.MAX_LEVEL;
 	}
 
 	/// <summary>
