@@ -149,7 +149,7 @@ public class UnlockManager : WelrinorSingleton<UnlockManager>
 			{
 				return DRAGON_DOUBLE_BOSS_GAP;
 			}
-			return 11;
+			return AD_LEVEL;
 		}
 	}
 
