@@ -162,7 +162,7 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 						// For levels 21, 41 and so on, the camera follows the marker's current
 						// position, and the once flag is cleared so this runs again every frame
 						// until the move finishes.
-						if((NewUnlockedLevel % 20) == 1){
+						if((NewUnlockedLevel % UnlockManager.WORLD_SIZE) == 1){
 							setCamPosOnlyOnce = false;
 							MoveCam(squirrelIcon.transform.position.y + CAM_Y_OFFSET);
 						}else{
@@ -429,7 +429,7 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 		bool canAutoLoad = false;
 		for(int i = 0; i < 2; i++) {
 			
-			int checkLevelId = Mathf.Max(1, (worldId + i) * 20);
+			int checkLevelId = Mathf.Max(1, (worldId + i) * UnlockManager.WORLD_SIZE);
 			if(!worldManager.IsLevelLoaded(checkLevelId))	{
 				if(IsWorldIdVisible(worldId + i)) {
 					canAutoLoad = true;

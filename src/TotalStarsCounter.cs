@@ -48,7 +48,7 @@ public class TotalStarsCounter : WelrinorText
 		
 			// An update on a region boundary shows after 5 seconds; any other at once.
 			Waitime = 0;
-			if ((LevelSelectController.NewUnlockedLevel-1) % 20 == 0)
+			if ((LevelSelectController.NewUnlockedLevel-1) % UnlockManager.WORLD_SIZE == 0)
 			{
 				print("condition is true");
 				Waitime = 5;

@@ -183,8 +183,8 @@ public class UnlockManager : WelrinorSingleton<UnlockManager>
 		// level 21.
 		for (int i = 1; 251 >= i; i++)
 		{
-			ValidateEditor(20 * i + 1);
-			gateLevels.Add(20 * i + 1);
+			ValidateEditor(WORLD_SIZE * i + 1);
+			gateLevels.Add(WORLD_SIZE * i + 1);
 		}
 		characterThemeUnlockMap = new Dictionary<CharacterTheme, int>
 		{
