@@ -455,12 +455,12 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 
 		// Five steps per whole 400 scroll units; if the distance is under 400 there are zero steps
 		// and the loop is skipped, so the final assignment jumps straight to the target.
-		int steps = (int)Mathf.Abs( 5 * (int)(diff/400f) );
+		int steps = Mathf.Abs( 5 * (int)(diff/400f) );
 		float stepsVal = Mathf.Abs(diff/(float)steps);
 		int dir = diff > 0 ? 1 : -1;
 		int stepCount = 1;
 		while(stepCount <= steps) {
-			myScroller.scrollPosition.y += (float)stepsVal * dir;
+			myScroller.scrollPosition.y += stepsVal * dir;
 			stepCount++;
 			yield return null;
 		}

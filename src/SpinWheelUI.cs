@@ -76,7 +76,7 @@ public class SpinWheelUI : WelrinorUpdater {
 			case GiftManager.GiftType.LIFE:
 				// Fills lives up to the cap, with at least 1; for example cap 5 and 2 lives gives
 				// 3.
-				return (int)Mathf.Max(1,ItemManager.CapOfLife - ItemManager.Lifes);
+				return Mathf.Max(1,ItemManager.CapOfLife - ItemManager.Lifes);
 			default:
 				return 1;
 		}
