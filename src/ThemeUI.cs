@@ -256,13 +256,13 @@ public class ThemeUI : WelrinorSingletonSafe<ThemeUI>
 	{
 		var toUnlock = UnlockManager.Instance.characterThemeUnlockMap[curChar];
 		var prev = 0;
-		foreach (var pair in UnlockManager.Instance.characterThemeUnlockMap.Values)
+		foreach (var unlockLevel in UnlockManager.Instance.characterThemeUnlockMap.Values)
 		{
-			if (pair >= prev && pair < toUnlock)
+			if (unlockLevel >= prev && unlockLevel < toUnlock)
 			{
-				if (pair <= UnlockManager.Instance.MaxLevelUnlocked)
+				if (unlockLevel <= UnlockManager.Instance.MaxLevelUnlocked)
 					continue;
-				prev = pair;
+				prev = unlockLevel;
 				break;
 			}
 		}
