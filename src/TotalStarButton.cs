@@ -95,17 +95,17 @@ public class TotalStarButton : WelrinorButtonInteractable
 
 
 		totalStars = LevelPlayerPrefs.GetTotalStars();
-		string today = string.Format("{0}/{1}",totalStars,TotalLevels);
+		string starsText = string.Format("{0}/{1}",totalStars,TotalLevels);
 
 		// In right-to-left languages the string is reversed twice, which leaves it unchanged.
 		if (TextStrings.IsRTL)
-			today = today.Reverse();
+			starsText = starsText.Reverse();
 
-		today = string.Empty + today;
+		starsText = string.Empty + starsText;
 
 		if (TextStrings.IsRTL)
-			today = today.Reverse();
-		WelrinorDialog.Instance.Show(string.Format(TextStrings.Get(rowIds.ID_EARNED_STARS_TEXT),today)+
+			starsText = starsText.Reverse();
+		WelrinorDialog.Instance.Show(string.Format(TextStrings.Get(rowIds.ID_EARNED_STARS_TEXT),starsText)+
 			"\n"+TextStrings.Get(rowIds.ID_EARNED_STARS_TEXT_NEW), 
 			TextStrings.Get(rowIds.ID_EARNED_STARS),null,true,  
 			SpriteLoader.Instance.iconStarPopUp, 
