@@ -15,7 +15,7 @@ public class TourneyRewardView : MonoBehaviour {
     public List<GiftManager.GiftReward> Reward;
 
     public event Action<TourneyRewardView> Clicked = delegate { };
-    private MeshRenderer spinMesh;
+    private MeshRenderer chestMesh;
 
     /// <summary>
     /// This is a 1-based index into Reward, reset at each opening.
@@ -36,10 +36,10 @@ public class TourneyRewardView : MonoBehaviour {
     }
 
     internal void GiveChestRewrads() {
-        spinMesh = Chest.GetComponent<MeshRenderer>();
-        spinMesh.sortingLayerName = "UI";
+        chestMesh = Chest.GetComponent<MeshRenderer>();
+        chestMesh.sortingLayerName = "UI";
         // Moves the chest mesh onto the UI sorting layer so it draws above the tint background.
-        spinMesh.sortingOrder = 103;
+        chestMesh.sortingOrder = 103;
         TintBG.SetActive(true);
         ChestScaleUpAnim.SetInteger("ScaleUp",1);
     }
