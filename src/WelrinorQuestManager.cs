@@ -112,7 +112,7 @@ public class WelrinorQuestManager : WelrinorSingleton<WelrinorQuestManager>
   {
     // Drops null tasks, which mean nothing is unlocked, and skips duplicates of the same type and
     // identifier.
-    if (task != null && activeQuest.tasks != null && activeQuest.tasks.Any(prod => prod.type == task.type && prod.identifier == task.identifier) == false)
+    if (task != null && activeQuest.tasks != null && activeQuest.tasks.Any(existing => existing.type == task.type && existing.identifier == task.identifier) == false)
     {
       activeQuest.tasks.Add(task);
     }
