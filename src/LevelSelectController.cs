@@ -162,7 +162,7 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 						// For levels 21, 41 and so on, the camera follows the marker's current
 						// position, and the once flag is cleared so this runs again every frame
 						// until the move finishes.
-						if((NewUnlockedLevel % 20) == 1){
+						if((NewUnlockedLevel % UnlockManager.WORLD_SIZE) == 1){
 							setCamPosOnlyOnce = false;
 							MoveCam(squirrelIcon.transform.position.y + CAM_Y_OFFSET);
 						}else{
@@ -429,7 +429,7 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 		bool canAutoLoad = false;
 		for(int i = 0; i < 2; i++) {
 			
-			int checkLevelId = Mathf.Max(1, (worldId + i) * 20);
+			int checkLevelId = Mathf.Max(1, (worldId + i) * UnlockManager.WORLD_SIZE);
 			if(!worldManager.IsLevelLoaded(checkLevelId))	{
 				if(IsWorldIdVisible(worldId + i)) {
 					canAutoLoad = true;
@@ -455,12 +455,12 @@ public class LevelSelectController : WelrinorSingletonScene<LevelSelectControlle
 
 		// Five steps per whole 400 scroll units; if the distance is under 400 there are zero steps
 		// and the loop is skipped, so the final assignment jumps straight to the target.
-		int steps = (int)Mathf.Abs( 5 * (int)(diff/400f) );
+		int steps = Mathf.Abs( 5 * (int)(diff/400f) );
 		float stepsVal = Mathf.Abs(diff/(float)steps);
 		int dir = diff > 0 ? 1 : -1;
 		int stepCount = 1;
 		while(stepCount <= steps) {
-			myScroller.scrollPosition.y += (float)stepsVal * dir;
+			myScroller.scrollPosition.y += stepsVal * dir;
 			stepCount++;
 			yield return null;
 		}
