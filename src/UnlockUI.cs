@@ -182,7 +182,7 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 		boostItem.gameObject.SetActive(isBoost);
 		spineParentObject.SetActive(!isBoost);
 		// The popup has to be active before the tween runs.
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		if (!pivot.IsNone())
 		{
 			myRect.pivot = pivot.ToVector2();
@@ -199,7 +199,7 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 		{
 			// Unscaled time is used, so auto-hide still fires after 10 seconds while the game is
 			// paused. The call is tied to this GameObject so that OnDisable can cancel it.
-			LeanTween.delayedCall(base.gameObject, 10f, (Action)delegate
+			LeanTween.delayedCall(gameObject, 10f, (Action)delegate
 			{
 				Close();
 			}).setUseEstimatedTime(useEstimatedTime: true);
@@ -221,11 +221,11 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 		print("character====" + graphicsSpineAnim.skeletonDataAsset.name);
 		// The looping animation is chosen by asset name, so those animation names must exist in
 		// the matching skeleton data.
-		if (graphicsSpineAnim.skeletonDataAsset.name.ToString().Contains("Wander"))
+		if (graphicsSpineAnim.skeletonDataAsset.name.Contains("Wander"))
 		{
 			graphicsSpineAnim.AnimationState.SetAnimation(0, "Flying", loop: true);
 		}
-		else if (graphicsSpineAnim.skeletonDataAsset.name.ToString().Contains("lly"))
+		else if (graphicsSpineAnim.skeletonDataAsset.name.Contains("lly"))
 		{
 			graphicsSpineAnim.AnimationState.SetAnimation(0, "Character_Selection", loop: true);
 		}
@@ -237,7 +237,7 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 
 	public void Close()
 	{
-		if (!(this == null))
+		if (this != null)
 		{
 			// Cancels a pending auto-hide so it cannot close the popup a second time.
 			OnDisable();
@@ -257,6 +257,6 @@ public class UnlockUI : WelrinorSingletonSafe<UnlockUI>
 
 	private void OnDisable()
 	{
-		LeanTween.cancel(base.gameObject);
+		LeanTween.cancel(gameObject);
 	}
 }
