@@ -77,9 +77,10 @@ public class TextStrings : WelrinorSingleton<TextStrings>
       if (systemLanguage.Equals(row[index], StringComparison.OrdinalIgnoreCase))
       {
         // The matched column is taken only when its code cell is non-empty.
-        if (IsSupported(Google2u.Localization.Instance.GetRow(rowIds.HEADER_CODE).GetStringDataByIndex(index)))
+        string code = Google2u.Localization.Instance.GetRow(rowIds.HEADER_CODE).GetStringDataByIndex(index);
+        if (IsSupported(code))
         {
-          LanguageCode = Google2u.Localization.Instance.GetRow(rowIds.HEADER_CODE).GetStringDataByIndex(index);
+          LanguageCode = code;
           PlayerPrefs.SetString(PP_KEY, LanguageCode);
           return true;
         }
